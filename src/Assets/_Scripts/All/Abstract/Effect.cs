@@ -1,0 +1,11 @@
+/*
+ * Names two effect kinds, Standart and Sortie, numbered 0 and 1.
+ */
+namespace Assets._Scripts.All.Abstract
+{
+  public enum Effect
+  {
+    Standart,
+    Sortie
+  }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace DalmeRa
+{
+    public class AudioPlayClip : OBTAVEL.Playables.AudioPlayClip
+    {
+        public AudioPlayClip() : base()
+        {
+        }
+    }
+}

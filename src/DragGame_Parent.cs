@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DragGame_Parent : MonoBehaviour
+
+{
+    public int number;
+}

@@ -1,0 +1,115 @@
+using UnityEngine;
+
+namespace OBTAVEL.ADS.Core {
+    internal sealed class BannerManager : AdManagerBase {
+        private const float minimum_visible_time = 5;
+
+        private AdPosition position;
+        private AdSize size;
+
+        // state values
+        private bool visible;
+        private float last_shown_timestamp;
+        private Coroutine update_visible_delayed;
+
+        public BannerManager(int[] settings, ProviderStatus[] available_providers, BannerManager source = null) : base(AdType.Banner, settings, available_providers, source) {
+            if (source != null) {
+                AdsInterop.OnRefreshBannerAd -= source.RefreshBannerAd;
+            }
+            if (providers.Length == 0) {
+                return;
+            }
+            if (source == null) {
+                try {
+                    System.Type tBannerScriptType = System.Type.GetType("OBTAVEL.ADS.SmallBannerLifecycle, Assembly-CSharp", true);
+                    var scriptComponent = System.Activator.CreateInstance(tBannerScriptType);
+                    if (scriptComponent != null) {
+                        size = (AdSize)tBannerScriptType.GetMethod("GetSize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Invoke(scriptComponent, null);
+                        position = (AdPosition)tBannerScriptType.GetMethod("GetPosition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Invoke(scriptComponent, null);
+                    }
+                } catch (System.Exception ex) {
+                    AdsManager.LogWarning("SmallBannerLifecycle not found" + "\n" + ex.Message);
+                }
+                if (size == null) {
+                    this.position = AdPosition.BottomCenter;
+                    this.size = AdSize.Standard_banner_320x50;
+                }
+            } else {
+                this.position = source.position;
+                this.size = source.size;
+                this.visible = source.visible;
+                this.last_shown_timestamp = source.last_shown_timestamp;
+                this.update_visible_delayed = source.update_visible_delayed;
+            }
+            AdsInterop.OnRefreshBannerAd += this.RefreshBannerAd;
+        }
+
+        protected override float GetMinimumRequestInterval() {
+            return 15f;
+        }
+
+        public override AdPosition GetPosition() {
+            return this.position;
+        }
+        public override AdSize GetSize() {
+            return this.size;
+        }
+
+        public override void UpdateStack() {
+        }
+        public void Show(bool ignored) {
+            Show();
+        }
+        public override bool Show() {
+            if (!this.visible) {
+                this.visible = true;
+                DelayedUpdateVisible();
+            }
+            return true;
+        }
+        public override bool Hide() {
+            if (this.visible) {
+                this.visible = false;
+                UpdateVisible();
+            }
+            return true;
+        }
+
+        private void UpdateVisible() {
+
+        }
+
+        private void RefreshBannerAd(AdPosition ad_pos, AdSize ad_size) {
+        }
+
+        protected override void OnLoaded(StatusListener handler) {
+            base.OnLoaded(handler);
+            if (this.active_index < 0 || this.active_index > handler.index) {
+                DelayedUpdateVisible();
+            }
+        }
+
+        protected override void OnFailedToLoad(StatusListener handler) {
+            base.OnFailedToLoad(handler);
+            if (this.active_index == handler.index) {
+                UpdateVisible();
+            }
+        }
+
+        private void CancelDelayedUpdateVisible() {
+            CoroutineHandler.Stop(this.update_visible_delayed);
+            this.update_visible_delayed = null;
+            this.last_shown_timestamp = 0;
+        }
+
+        private void DelayedUpdateVisible() {
+            if (this.update_visible_delayed != null) return;
+            float rest_time = this.last_shown_timestamp - Time.time + minimum_visible_time;
+            if (rest_time > 0) {
+                this.update_visible_delayed = DelayedCallHandler.Invoke(this, UpdateVisible, rest_time, true, true);
+            } else {
+                UpdateVisible();
+            }
+        }
+    }
+}

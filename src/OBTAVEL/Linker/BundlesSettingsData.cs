@@ -1,0 +1,7 @@
+namespace OBTAVEL.Linker
+{
+    //Linker for bundle settings.
+    public class BundlesSettingsData
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using PromoPlugin;
+using OBTAVEL.Diagnostics;
+
+namespace OBTAVEL.Linker
+{
+    [UnityEngine.AddComponentMenu("")]
+    public class MovableIcon : PromoPlugin.MovableIcon
+    {
+    }
+}

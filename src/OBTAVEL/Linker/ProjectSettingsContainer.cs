@@ -1,0 +1,6 @@
+namespace OBTAVEL.Linker
+{
+    public class ProjectSettingsContainer : OBTAVEL.OBTAVELSettingsData
+    {
+    }
+}

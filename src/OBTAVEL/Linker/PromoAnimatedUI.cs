@@ -1,0 +1,9 @@
+using PromoPlugin;
+
+namespace OBTAVEL.Linker
+{
+    [UnityEngine.AddComponentMenu("")]
+    public class PromoAnimatedUI : PromoPlugin.PromoAnimatedUI
+    {
+    }
+}

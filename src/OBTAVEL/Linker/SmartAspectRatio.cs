@@ -1,0 +1,9 @@
+namespace OBTAVEL.Linker
+{
+    [UnityEngine.AddComponentMenu("")]
+    [System.Obsolete("Deprecated")]
+    public class SmartAspectRatio : OBTAVEL.SmartAspectRatio
+    {
+
+    }
+}

@@ -1,0 +1,17 @@
+using OBTAVEL;
+using OBTAVEL.Localization;
+
+namespace OBTAVEL.Localization
+{
+    public static class InitLocalization
+    {
+        [AwakeStatic(false)]
+        public static void Init()
+        {
+            AwakeStatic.Done(typeof(InitLocalization));
+            LocalizationStorage st = new LocalizationResources();
+            LocalizationManager.Initialize(st);
+        }
+
+    }
+}
