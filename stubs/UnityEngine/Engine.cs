@@ -161,6 +161,7 @@ namespace UnityEngine
 		{
 			foreach (var g in s_objects.ToArray()) if (!g.m_destroyed && !g.m_isAsset) yield return g;
 		}
+		internal static GameObject[] AllObjects() { return s_objects.Where(g => !g.m_destroyed).ToArray(); }
 		internal static IEnumerable<Behaviour> Snapshot() { return s_behaviours.ToArray(); }
 
 		internal static IEnumerable<GameObject> Descendants(GameObject go, bool includeInactive)

@@ -245,6 +245,14 @@ namespace UnityEngine
 
 		public static void UnloadUnusedAssets() { }
 
+		/// Every object of the type, inactive ones and prefabs included.
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			var all = Engine.AllObjects();
+			if (typeof(T) == typeof(GameObject)) return all.Cast<T>().ToArray();
+			return all.SelectMany(g => g.GetComponents<T>()).ToArray();
+		}
+
 		static string FindFile(string path)
 		{
 			string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
