@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using OBTAVEL;
 using UnityEngine;
 
@@ -10,14 +11,19 @@ namespace Host
 {
 	public static partial class SceneTable
 	{
-		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-
 		public static bool IsScene(string name) { return Enum.GetNames(typeof(Scenes)).Contains(name); }
 
 		public static void Register()
 		{
 			foreach (Scenes s in Enum.GetValues(typeof(Scenes)))
-				if (s != Scenes.None) Engine.DefineScene(s.ToString(), (int)s, builders.TryGetValue(s.ToString(), out var b) ? b : null);
+				if (s != Scenes.None) Engine.DefineScene(s.ToString(), (int)s, Builder(s.ToString()));
+		}
+
+		/// A scene's builder is the static method of this class named after it (in host/Scenes/); a scene without one loads empty.
+		static Action Builder(string scene)
+		{
+			var m = typeof(SceneTable).GetMethod(scene, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public, Type.EmptyTypes);
+			return m == null ? null : (Action)Delegate.CreateDelegate(typeof(Action), m);
 		}
 
 		/// The first scene's objects that keep themselves across scenes, for a start in another scene.
