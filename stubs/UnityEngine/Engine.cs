@@ -142,7 +142,7 @@ namespace UnityEngine
 				if (current is IEnumerable && saved is IEnumerable && current.GetType() == saved?.GetType())
 				{
 					var t = current.GetType();
-					t.GetMethod("Clear", Type.EmptyTypes)?.Invoke(current, null);
+					t.GetMethod("Clear", System.Type.EmptyTypes)?.Invoke(current, null);
 					if (current is IDictionary d) foreach (DictionaryEntry e in (IDictionary)saved) d[e.Key] = e.Value;
 					else
 					{
