@@ -9,6 +9,7 @@ public abstract class GameTest
 {
 	protected GameTest()
 	{
+		Engine.SystemLanguage = SystemLanguage.English;
 		Engine.Boot();
 		SceneTable.Register();
 	}

@@ -118,6 +118,7 @@ namespace UnityEngine
 				foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsLiteral || f.Name == nameof(s_statics)) continue;
+					if (t == typeof(Engine) && f.IsPublic && !f.IsInitOnly) continue; // the device settings a test or the host chooses
 					list.Add(new KeyValuePair<FieldInfo, object>(f, CopyValue(f.GetValue(null))));
 				}
 			}
