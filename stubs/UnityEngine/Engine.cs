@@ -77,7 +77,7 @@ namespace UnityEngine
 			RunCoroutines(false);
 			foreach (var b in Snapshot()) if (b.m_started && b.isActiveAndEnabled) Call(b, "LateUpdate");
 			foreach (var b in Snapshot()) if (b.isActiveAndEnabled) Call(b, "OnGUI");
-			foreach (var b in Snapshot()) if (b.isActiveAndEnabled && b.GetComponent<Camera>() != null) Call(b, "OnPostRender");
+			foreach (var b in Snapshot()) if (b.isActiveAndEnabled && b.GetComponent<Camera>() != null) PostRender(b);
 			RunCoroutines(true);
 			var eof = s_endOfFrame.ToArray(); s_endOfFrame.Clear();
 			foreach (var a in eof) Guard(a);
