@@ -27,6 +27,6 @@ namespace Host
 		}
 
 		/// The first scene's objects that keep themselves across scenes, for a start in another scene.
-		public static void MakePersistentObjects() { }
+		public static void MakePersistentObjects() { AddCytarenSdk(); }
 	}
 }

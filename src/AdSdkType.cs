@@ -13,4 +13,5 @@ public enum AdSdkType
     PANGOLIN,//穿山甲
     ERSANSAN,
     RENRILIO,
+    MGC,
 }

@@ -2,7 +2,6 @@
  * Explicit values fix each door type's number, with 7 named reserved.
  */
 using DG.Tweening;
-using OBTAVEL.ZZ.Core;
 using UnityEngine;
 
 public enum DoorType

@@ -2,14 +2,6 @@ using System.Collections;
 using UnityEngine;
 using System.Collections.Generic;
 
-public enum DragGame_Child_State
-{
-    defaultState,
-    drag,
-    dropCorrect,
-    dropWrong
-}
-
 public class DragGame_Child : MonoBehaviour
 {
     public DragGame_Child_State currentState;

@@ -3,7 +3,6 @@
  */
 using System;
 using DG.Tweening;
-using OBTAVEL.UTechno;
 using UnityEngine;
 using Spine.Unity;
 using Random = UnityEngine.Random;
@@ -20,7 +19,8 @@ public enum IngredientBaseType
   rojok,
   icecream,
   syrup,
-  finery
+  finery,
+  IceCreamCup
 }
 
 /// <summary>

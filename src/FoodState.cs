@@ -14,4 +14,5 @@ public enum FoodState
     onTablica,
     onHeader,
     onFullBusy,
+    onStol,
 }

@@ -788,7 +788,7 @@ public class Scene10 : MonoBehaviour
 
         if (currentTrick == null)
         {
-            currentTrick = list_Tricks[UnityEngine.Random.RandomRange(0, list_Tricks.Count)];
+            currentTrick = _td;
             animBeenStarted = false;
             animCurrentPlayer.SetInteger("Kulbits", currentTrick.id);
 

@@ -1,4 +1,3 @@
-using OBTAVEL.Utils;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -470,7 +469,7 @@ public class Scene12 : MonoBehaviour
         yield return new WaitForSeconds(1.2f);
 
 
-        if (_PlayerController.playerType != PlayerType.papa)
+        if (_PlayerController.playerType != PlayerType.pApa)
         {
             //User go to Papa
             _PlayerController.Walk("WayPointOrder2");

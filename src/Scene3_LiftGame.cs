@@ -159,13 +159,13 @@ public class Scene3_LiftGame : MonoBehaviour
 
         yield return new WaitForSeconds(2.5f);
 
-        if (_pc.playerType == PlayerController.PlayerType.mini)
+        if (_pc.playerType == PlayerType.pEpa)
         {
-            yield return new WaitWhile(() => _pc.Talk("hp-117"));
+            yield return new WaitWhile(() => _pc.Talk("hp-117", true));
 
             yield return new WaitForEndOfFrame();
 
-            yield return new WaitWhile(() => Pig_grandpaController.Talk("m-11"));
+            yield return new WaitWhile(() => Pig_grandpaController.Talk("m-11", true));
         }
 
         foreach (PlayerController pc in _chars)
@@ -252,7 +252,7 @@ public class Scene3_LiftGame : MonoBehaviour
             if (pc.WalkCheck() == true)
                 cannotMove++;
 
-        return cannotMove == _chars.Length;
+        return cannotMove > 0;
     }
 
     IEnumerator helperThing;

@@ -63,7 +63,7 @@ public class Scene5 : MonoBehaviour
         System.Random rand = new System.Random();
 
         //Шаффл скена
-        int[] doorsOrder = Enumerable.Range(0, list_Scene5_PodnosParams.Count - 1).OrderBy(n => rand.Next()).ToArray();
+        int[] doorsOrder = Enumerable.Range(0, list_Scene5_PodnosParams.Count).OrderBy(n => rand.Next()).ToArray();
 
 
         Scene5_Door[] scenes = FindObjectsOfType<Scene5_Door>();

@@ -80,7 +80,7 @@ public class Scene8 : MonoBehaviour {
     }
 
     void OnPurchaseSucceded(ProductProperties productProperties) {
-        if (productProperties.product==product.ToString()&&productProperties.type==ProductType.NON_CONSUMABLE) {
+        if (productProperties.product==product.ToString()&&productProperties.type==ProductType.NonConsumable) {
             PlayerPrefs.SetInt("isPurchased",1);
             ChoiceDone(true);
         }
@@ -123,12 +123,12 @@ public class Scene8 : MonoBehaviour {
     IEnumerator IeDifficultyPhrase() {
         int hash = SoundEffectsController.Play_By_Name("mp_add_1");
         yield return null;
-        while (!SoundEffectsController.IsThisClipEnded(hash)) {
+        while (SoundEffectsController.IsThisClipEnded(hash)) {
             yield return null;
         }
         hash=SoundEffectsController.Play_By_Name("mp_add_2");
         yield return null;
-        while (!SoundEffectsController.IsThisClipEnded(hash)) {
+        while (SoundEffectsController.IsThisClipEnded(hash)) {
             yield return null;
         }
     }

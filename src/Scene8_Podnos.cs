@@ -65,7 +65,7 @@ public class Scene8_Podnos : MonoBehaviour
 
     void GenerateWantedFood()
     { 
-        int[]   mas_RandomFood = StaticParams.GenerateRandomMas(Scene8.instance.list_FoodSource.Count - 1);
+        int[]   mas_RandomFood = StaticParams.GenerateRandomMas(Scene8.instance.list_FoodSource.Count);
 
 
         for (int i = 0; i < 6; i++)
@@ -158,7 +158,7 @@ public class Scene8_Podnos : MonoBehaviour
 
         OnPodnosFoodPlaced_WrongFood.Invoke();
 
-        return true;
+        return false;
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using Assets._Scripts.Game.Code;
 using Assets._Scripts.Menu;
+using Assets.Script.Game.Components;
 using System.Collections;
 using UnityEngine;
 
@@ -23,7 +24,7 @@ public class SceneValleyController : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.F))
         {
             Assets._Scripts.Game.Code.Score _score = Assets._Scripts.Game.VolleyballController.Instance.Score;
-            _score._firstPlayer += 1;
+            _score.FirstPlayer += 1;
         }
 
         if (!gameoverReached)

@@ -70,6 +70,11 @@ public class SoundEffectsController : MonoBehaviour
         return Play_By_Name_Delayed(nameSound, true);
     }
 
+    public static int StopAnd_Play_By_Name_Random(params string[] _name)
+    {
+        return StopAnd_Play_By_Name_Random(_name, true);
+    }
+
     public static int Play_By_Name_Random(string[] _name, bool isStrongNameEqual)
     {
         string nameSound = _name[Random.Range(0, _name.Length)];

@@ -114,7 +114,7 @@ public class StaticParams : MonoBehaviour
 		}
 	}
 
-	public static IEnumerator Say(PlayerController _pepa, string[] _phrase, bool strongName)
+	public static IEnumerator Say(PlayerController _pepa, string[] _phrase, bool strongName = true)
 	{
 		SoundEffectsController.StopAll();
 		while (_pepa.TalkDelayed_RandomPhrase(_phrase, strongName))
@@ -136,7 +136,7 @@ public class StaticParams : MonoBehaviour
 	/// Switches scene at the end of the frame; a name that is not a Scenes member makes Enum.Parse
 	/// throw.
 	/// </summary>
-	public static IEnumerator AutoFade(string _scene, bool _isNeedAds)
+	public static IEnumerator AutoFade(string _scene, bool _isNeedAds = true)
 	{
 		yield return new WaitForEndOfFrame();
 		SceneLoader.SwitchToScene((Scenes)Enum.Parse(typeof(Scenes), _scene));

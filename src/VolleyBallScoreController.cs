@@ -57,23 +57,23 @@ public class VolleyBallScoreController : MonoBehaviour
     }
 
     /// <summary>
-    /// Balls are only raised to full alpha and never dimmed again. A score of 3 lights list entries
-    /// 0 to 2, and a score above 5 indexes past the list and throws.
+    /// Lights the first N balls of each row and dims the rest back to 40%: a score of 3 lights list
+    /// entries 0 to 2.
     /// </summary>
     void RebuildBalls()
     {
         Image currentImg;
 
-        for (int i = 1; i <= VolleyballController.Score._firstPlayer; i++)
+        for (int i = 1; i <= list_HippoBalls.Count; i++)
         {
             currentImg = list_HippoBalls[i-1].GetComponent<Image>();
-            currentImg.color = new Color(currentImg.color.r, currentImg.color.g, currentImg.color.b, 1f);
+            currentImg.color = new Color(currentImg.color.r, currentImg.color.g, currentImg.color.b, i <= VolleyballController.Score._firstPlayer ? 1f : 0.4f);
         }
 
-        for (int i = 1; i <= VolleyballController.Score._secondPlayer; i++)
+        for (int i = 1; i <= list_DolphinBalls.Count; i++)
         {
             currentImg = list_DolphinBalls[i-1].GetComponent<Image>();
-            currentImg.color = new Color(currentImg.color.r, currentImg.color.g, currentImg.color.b, 1f);
+            currentImg.color = new Color(currentImg.color.r, currentImg.color.g, currentImg.color.b, i <= VolleyballController.Score._secondPlayer ? 1f : 0.4f);
         }
     }
 

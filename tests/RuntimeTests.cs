@@ -36,15 +36,15 @@ public class RuntimeTests : GameTest
 	[Fact]
 	public void HelpersFindInactiveObjectsAndPartsOfNames()
 	{
-		Load("MainMenu");
+		Load("NotifyTest");
 		var hidden = new GameObject("Hidden");
 		hidden.SetActive(false);
-		new GameObject("Scene_1");
-		new GameObject("Scene_2").transform.SetParent(hidden.transform);
+		new GameObject("Level_1");
+		new GameObject("Level_2").transform.SetParent(hidden.transform);
 		Assert.Null(GameObject.Find("Hidden"));
 		Assert.Same(hidden, Helpers.Find("Hidden"));
 		Assert.Same(hidden.transform, Helpers.Find("Hidden", typeof(Transform)));
-		Assert.Equal(2, Helpers.FindAll("Scene_").Length);
+		Assert.Equal(2, Helpers.FindAll("Level_").Length);
 	}
 
 	[Fact]

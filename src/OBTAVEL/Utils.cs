@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using UnityEngine;
 
 namespace OBTAVEL
 {
@@ -17,6 +20,65 @@ namespace OBTAVEL
 		public static string ConvertToString<T>(T[] items)
 		{
 			return items == null ? "null" : "[" + string.Join(", ", items.Select(i => Convert.ToString(i))) + "]";
+		}
+
+		/// <summary>
+		/// The platform the game is built for; here, without an editor build target, the platform it runs on.
+		/// </summary>
+		public static RuntimePlatform GetTargetPlatform()
+		{
+			return Application.platform;
+		}
+
+		/// <summary>
+		/// A new settings asset of type T named after the path's file. There is no asset database here, so no file is written.
+		/// </summary>
+		public static T CreateScriptableAsset<T>(string assetPath) where T : ScriptableObject
+		{
+			T asset = ScriptableObject.CreateInstance<T>();
+			asset.name = System.IO.Path.GetFileNameWithoutExtension(assetPath);
+			return asset;
+		}
+
+		/// <summary>
+		/// The MD5 hash of the text's UTF-8 bytes, as 32 lower-case hex digits.
+		/// </summary>
+		public static string Md5Sum(string text)
+		{
+			using (var md5 = MD5.Create())
+			{
+				var hash = md5.ComputeHash(Encoding.UTF8.GetBytes(text));
+				var sb = new StringBuilder(hash.Length * 2);
+				foreach (var b in hash)
+					sb.Append(b.ToString("x2"));
+				return sb.ToString();
+			}
+		}
+
+		/// <summary>
+		/// Stores the current UTC time (DateTime ticks) under the key.
+		/// </summary>
+		public static void SetCurrentTimeToPref(string key)
+		{
+			PlayerPrefs.SetString(key, DateTime.UtcNow.Ticks.ToString());
+		}
+
+		/// <summary>
+		/// A copy of the array one longer, with the item at the end.
+		/// </summary>
+		public static T[] CopyAndAddToEnd<T>(T[] array, T item)
+		{
+			int length = array == null ? 0 : array.Length;
+			var result = new T[length + 1];
+			if (length > 0)
+				Array.Copy(array, result, length);
+			result[length] = item;
+			return result;
+		}
+
+		public static void LogException(Exception exception, string tag)
+		{
+			Debug.LogError(tag + ": " + exception);
 		}
 	}
 }

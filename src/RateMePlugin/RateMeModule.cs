@@ -15,7 +15,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 
-using Languages = OBTAVEL.Localisation.Common.Languages;
+using Languages = OBTAVEL.Languages;
 
 namespace RateMePlugin
 {

@@ -148,7 +148,7 @@ namespace UnityEngine
 			Step();
 		}
 
-		/// Taps an OnGUI button by its label for one frame.
+		/// Taps an OnGUI button by its label, or the label's first line, for one frame.
 		public static void Gui(string label)
 		{
 			Queue(() => GUI.s_tapped = label);
@@ -234,7 +234,7 @@ namespace UnityEngine
 		public static int depth { get; set; }
 		public static bool Button(Rect position, string text)
 		{
-			if (s_tapped != null && s_tapped == text) { s_tapped = null; return true; }
+			if (s_tapped != null && text != null && (s_tapped == text || s_tapped == text.Split('\n')[0])) { s_tapped = null; return true; }
 			return false;
 		}
 		public static void Label(Rect position, string text) { }

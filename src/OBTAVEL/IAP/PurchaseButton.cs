@@ -102,7 +102,7 @@ namespace OBTAVEL.IAP
 
         void EnableObject(ProductProperties prop, bool enable)
         {
-            if (prop == product && prop.type == ProductType.NonConsumable)
+            if (prop.product == product.ToString() && prop.type == ProductType.NonConsumable)
             {
                 EnableObject(enable);
             }

@@ -4,8 +4,6 @@
  */
 using System;
 using DG.Tweening;
-using OBTAVEL.Basement;
-using OBTAVEL.Game.Hub;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

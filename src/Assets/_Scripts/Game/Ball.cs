@@ -68,7 +68,8 @@ namespace Assets._Scripts.Game
         {
             Power,
             Hide,
-            Tracker
+            Tracker,
+            Freze
         }
 
         public float Speed;
@@ -114,7 +115,7 @@ namespace Assets._Scripts.Game
                 {
                     _shadow.transform.position = new Vector3(this.transform.position.x,
                         (this.transform.position.x - startPos.x) * (targetPos.y - startPos.y) /
-                        (targetPos.x - startPos.x) + startPos.y);
+                        (targetPos.x - startPos.x) + startPos.y + _shadowOffset.y);
                 });
         }
 

@@ -13,7 +13,8 @@ namespace Assets._Scripts.Game
   public enum Logic
   {
     Player,
-    Computer
+    Computer,
+    Human
   }
 
   public enum PlayerState

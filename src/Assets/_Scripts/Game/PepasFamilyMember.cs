@@ -11,6 +11,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Assets._Scripts.All;
+using CrossSetings = Assets._Scripts.All.CrossSetings;
 using DG.Tweening;
 using Assets._Scripts.Menu;
 using Assets._Scripts.Game.Ui;

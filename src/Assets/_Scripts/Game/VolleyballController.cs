@@ -10,7 +10,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets._Scripts.All.Abstract;
 using Assets._Scripts.All;
+using CrossSetings = Assets._Scripts.All.CrossSetings;
 using Assets._Scripts.Game.Code;
+using Assets._Scripts.Game.MiniGames.RemoteValleyBall;
 using Assets._Scripts.Menu;
 using DG.Tweening;
 using OBTAVEL;
@@ -59,7 +61,7 @@ namespace Assets._Scripts.Game
         public void Awake()
         {
             base.Awake();
-            AudioControllerBase.Play(new string[] { "sealoop" }).Loop(true).Play();
+            AudioControllerBase.Play(new string[] { "sealoop" }).Loop(true).Start();
         }
 
         public GameObject _effects;

@@ -6,6 +6,7 @@
  * is open, every button's collider is disabled.
  */
 using Assets._Scripts.All;
+using Assets.Script.Game.Components;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;

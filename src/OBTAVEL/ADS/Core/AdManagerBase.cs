@@ -268,7 +268,7 @@ namespace OBTAVEL.ADS.Core
             public string GetMediationName()
             {
                 string mediation = null;
-
+                mediation = manager[index].GetMediationName(manager.type);
                 return mediation;
             }
 
@@ -290,7 +290,7 @@ namespace OBTAVEL.ADS.Core
             public bool IsReady()
             {
                 bool is_ready = false;
-
+                is_ready = type != AdStatus.NotEnabled && manager[index].IsAdReady(manager.type);
                 return is_ready;
             }
         }
@@ -313,11 +313,37 @@ namespace OBTAVEL.ADS.Core
         public string last_mediation_name;
 
         private Coroutine check_intervals_loop;
+        private bool enabled;
 
         protected abstract float GetMinimumRequestInterval();
 
+        /// <summary>
+        /// settings lists this type's providers as indices into available_providers, in the order
+        /// they are asked. A source manager being replaced stops its work.
+        /// </summary>
         public AdManagerBase(AdType type, int[] settings, ProviderStatus[] available_providers, AdManagerBase source)
         {
+            this.type = type;
+            int count = settings == null ? 0 : settings.Length;
+            providers = new ProviderStatus[count];
+            status = new StatusListener[count];
+            for (var i = 0; i < count; i++)
+            {
+                providers[i] = available_providers[settings[i]];
+            }
+            if (source != null)
+            {
+                source.enabled = false;
+                CoroutineHandler.Stop(source.check_intervals_loop);
+                source.check_intervals_loop = null;
+            }
+            for (var i = 0; i < count; i++)
+            {
+                if (providers[i].IsInitialized())
+                {
+                    CreateListener(i);
+                }
+            }
         }
 
         public void CreateListener(ProviderStatus provider)
@@ -330,8 +356,18 @@ namespace OBTAVEL.ADS.Core
             }
         }
 
+        /// <summary>
+        /// A provider that does not serve this type keeps a NotEnabled listener.
+        /// </summary>
         protected void CreateListener(int index)
         {
+            var listener = new StatusListener();
+            listener.SetManager(this, index);
+            if (!providers[index].TrySetListener(type, listener))
+            {
+                listener.type = AdStatus.NotEnabled;
+            }
+            status[index] = listener;
         }
 
         public ProviderStatus this[int index]
@@ -359,12 +395,14 @@ namespace OBTAVEL.ADS.Core
 
         public void OnEnable()
         {
+            enabled = true;
             // UpdateStack is scheduled with a one second delay rather than called straight away.
             DelayedCallHandler.Invoke(this, UpdateStack, 1f, true, true);
         }
 
         public void OnDisable()
         {
+            enabled = false;
             for (var i = 0; i < providers.Length; i++)
             {
                 SafeDisposeAd(i);
@@ -373,10 +411,74 @@ namespace OBTAVEL.ADS.Core
 
         private void SafeDisposeAd(int index)
         {
+            if (status[index] == null || status[index].type == AdStatus.NotEnabled)
+            {
+                return;
+            }
+            try
+            {
+                providers[index].DisposeAd(type);
+            }
+            catch (System.Exception ex)
+            {
+                Warning("Dispose failed: " + ex.Message, index);
+            }
+            if (index == active_index)
+            {
+                active_index = -1;
+            }
+            status[index].CancelLoadingState();
         }
 
+        /// <summary>
+        /// Walks the providers in order: stops at the first one with an ad ready, asks the idle ones
+        /// for an ad, and keeps at most call_count_in_stack loads running. Failed, ignored and
+        /// paused ones are passed over until their state changes.
+        /// </summary>
         public virtual void UpdateStack()
         {
+            if (!enabled)
+            {
+                return;
+            }
+            update_stack_version++;
+            int calls = 0;
+            for (var i = 0; i < status.Length && calls < call_count_in_stack; i++)
+            {
+                var listener = status[i];
+                if (listener == null)
+                {
+                    continue;
+                }
+                if (listener.type == AdStatus.Loading)
+                {
+                    calls++;
+                }
+                else if (listener.type == AdStatus.None || listener.type == AdStatus.Idle)
+                {
+                    if (listener.IsReady())
+                    {
+                        break;
+                    }
+                    listener.SetLoadingState();
+                    if (providers[i].RequestAd(type))
+                    {
+                        calls++;
+                    }
+                    else
+                    {
+                        listener.SetErrorState();
+                    }
+                }
+            }
+            for (var i = 0; i < status.Length; i++)
+            {
+                if (status[i] != null && status[i].status_time_stamp > 0)
+                {
+                    StartHandlerIntervals();
+                    break;
+                }
+            }
         }
 
         /// <summary>
@@ -428,11 +530,30 @@ namespace OBTAVEL.ADS.Core
         public bool IsReady()
         {
             bool isReady = false;
+            for (var i = 0; i < status.Length && !isReady; i++)
+            {
+                isReady = status[i] != null && status[i].type != AdStatus.Ignore && status[i].IsReady();
+            }
             return isReady;
         }
 
+        /// <summary>
+        /// Shows the ad of the first provider in order that has one ready, and keeps its identifier
+        /// as the last shown of this type.
+        /// </summary>
         virtual public bool Show()
         {
+            for (var i = 0; i < status.Length; i++)
+            {
+                if (status[i] != null && status[i].type != AdStatus.Ignore && status[i].IsReady())
+                {
+                    active_index = i;
+                    last_mediation_name = status[i].GetMediationName();
+                    PlayerPrefs.SetString(AdsManager.last_info_prefs + type.ToString(), status[i].GetIdentifier());
+                    providers[i].ShowAd(type);
+                    return true;
+                }
+            }
             return false;
         }
 

@@ -95,14 +95,17 @@ namespace OBTAVEL.ADS.Core
 
         public static void Log(string message)
         {
+            Debug.Log("AdsManager: " + message);
         }
 
         public static void LogWarning(string message)
         {
+            Debug.LogWarning("AdsManager: " + message);
         }
 
         public static void LogError(string message)
         {
+            Debug.LogError("AdsManager: " + message);
         }
 
         private AdManagerBase GetManager(AdType type)
@@ -125,6 +128,40 @@ namespace OBTAVEL.ADS.Core
 
         private void CreateOrUpdateProviders(AdsSettingsData settings)
         {
+            // A provider already made for the same info is kept; the others are made by their network's Create.
+            var creators = new System.Func<IAdProvider>[settings.providers.Length];
+            AdsSettings.FindCreateProviders(settings.providers, creators);
+            var providers = new ProviderStatus[settings.providers.Length];
+            for (var i = 0; i < providers.Length; i++)
+            {
+                providers[i] = all_providers == null ? null : System.Array.Find(all_providers, p => p.info.Equals(settings.providers[i]));
+                if (providers[i] == null)
+                {
+                    providers[i] = new ProviderStatus(settings.providers[i], creators[i] == null ? null : creators[i]());
+                }
+            }
+            all_providers = providers;
+            Log("Providers: " + string.Join(", ", System.Array.ConvertAll(providers, p => p.GetName() + (p.state == AdStatus.NotEnabled ? " (none)" : string.Empty))));
+
+            banner_manager = new BannerManager(settings.Banner, providers, banner_manager);
+            interstitial_manager = new InterstitialManager(settings.Interstitial, providers, interstitial_manager);
+            rewarded_manager = new RewardedManager(settings.Rewarded, providers, rewarded_manager);
+            foreach (var provider in providers)
+            {
+                if (provider.state == AdStatus.None)
+                {
+                    provider.Init(settings.childrenTagged, settings.forFamilies, OnProviderInitialized);
+                }
+            }
+            EnableAds(enabled);
+            rewarded_manager.OnEnable();
+        }
+
+        private static void OnProviderInitialized(ProviderStatus provider)
+        {
+            banner_manager.CreateListener(provider);
+            interstitial_manager.CreateListener(provider);
+            rewarded_manager.CreateListener(provider);
         }
 
         /// <summary>
@@ -141,6 +178,14 @@ namespace OBTAVEL.ADS.Core
 
         public void SetConsent(bool consent)
         {
+            if (all_providers == null)
+            {
+                return;
+            }
+            foreach (var provider in all_providers)
+            {
+                provider.SetConsent(consent);
+            }
         }
 
         /// <summary>

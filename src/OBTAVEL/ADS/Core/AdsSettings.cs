@@ -48,7 +48,7 @@ namespace OBTAVEL.ADS.Core {
                 return new int[0];
             }
             int order_len = order.Length;
-            int[] orderKeys = new int[append_index <= 0 ? order_len : order_len + 1];
+            int[] orderKeys = new int[append_index < 0 ? order_len : order_len + 1];
             for (int i = 0; i < order_len; i++) {
                 MediationInfo info = order[i];
                 for (int k = 0; k < providers.Length; k++) {
@@ -58,7 +58,7 @@ namespace OBTAVEL.ADS.Core {
                     }
                 }
             }
-            if (append_index > 0) {
+            if (append_index >= 0) {
                 orderKeys[order_len] = append_index;
             }
             return orderKeys;
@@ -125,7 +125,7 @@ namespace OBTAVEL.ADS.Core {
         public static AdsSettingsData CreateForEditor() {
             AdsSettingsData data = ScriptableObject.CreateInstance<AdsSettingsData>();
             data.providers = new MediationInfo[] { new MediationInfo(AdNetwork.Dummy) };
-            int[] list = new int[] { 1, 0 };
+            int[] list = new int[] { 0 };
             data.Rewarded = data.Interstitial = data.Banner = list;
             return data;
         }
@@ -134,7 +134,20 @@ namespace OBTAVEL.ADS.Core {
             FindCreateProviders(typeof(AdsSettings).Assembly, providers, result);
         }
 
+        // Each network's provider is the class marked [AdsProviderNet(network)]; its static Create makes it.
         public static void FindCreateProviders(System.Reflection.Assembly assembly, MediationInfo[] providers, Func<IAdProvider>[] result) {
+            foreach (Type type in assembly.GetTypes()) {
+                var attribute = (AdsProviderNetAttribute)Attribute.GetCustomAttribute(type, typeof(AdsProviderNetAttribute));
+                var create = attribute == null ? null : type.GetMethod(AdsProviderNetAttribute.method, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                if (create == null || !typeof(IAdProvider).IsAssignableFrom(create.ReturnType)) {
+                    continue;
+                }
+                for (int i = 0; i < providers.Length; i++) {
+                    if (result[i] == null && providers[i].network == attribute.network) {
+                        result[i] = () => (IAdProvider)create.Invoke(null, null);
+                    }
+                }
+            }
         }
 
         public static void Load(Action<AdsSettingsData> complete) {

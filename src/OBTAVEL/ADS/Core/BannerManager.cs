@@ -21,7 +21,7 @@ namespace OBTAVEL.ADS.Core {
             }
             if (source == null) {
                 try {
-                    System.Type tBannerScriptType = System.Type.GetType("OBTAVEL.ADS.SmallBannerLifecycle, Assembly-CSharp", true);
+                    System.Type tBannerScriptType = System.Type.GetType("OBTAVEL.ADS.Core.SmallBannerAdLifecycle", true);
                     var scriptComponent = System.Activator.CreateInstance(tBannerScriptType);
                     if (scriptComponent != null) {
                         size = (AdSize)tBannerScriptType.GetMethod("GetSize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Invoke(scriptComponent, null);
@@ -56,6 +56,7 @@ namespace OBTAVEL.ADS.Core {
         }
 
         public override void UpdateStack() {
+            base.UpdateStack();
         }
         public void Show(bool ignored) {
             Show();
@@ -75,11 +76,57 @@ namespace OBTAVEL.ADS.Core {
             return true;
         }
 
+        // Shows the first ready banner in order while visible. A banner leaves the screen, by a hide
+        // or for a better one, only after its minimum time on the screen.
         private void UpdateVisible() {
-
+            int show_index = -1;
+            for (var i = 0; this.visible && i < status.Length; i++) {
+                if (status[i] != null && status[i].type != AdStatus.Ignore && status[i].IsReady()) {
+                    show_index = i;
+                    break;
+                }
+            }
+            if (show_index == this.active_index) return;
+            if (this.active_index > -1 && this.last_shown_timestamp - Time.time + minimum_visible_time > 0) {
+                DelayedUpdateVisible();
+                return;
+            }
+            bool replaced = this.active_index > -1;
+            if (replaced) {
+                providers[this.active_index].HideAd(AdType.Banner);
+            }
+            this.active_index = show_index;
+            if (show_index < 0) {
+                AdsInterop.BannerHidden();
+                return;
+            }
+            this.last_shown_timestamp = Time.time;
+            this.last_mediation_name = status[show_index].GetMediationName();
+            providers[show_index].ShowAd(AdType.Banner);
+            AdsInterop.BannerShown(this.position, this.size, replaced);
         }
 
+        // None and a null size leave the position or size as they are; the loaded banners are
+        // asked again for the new ones.
         private void RefreshBannerAd(AdPosition ad_pos, AdSize ad_size) {
+            bool position_changed = ad_pos != AdPosition.None && ad_pos != this.position;
+            bool size_changed = ad_size != null && ad_size != this.size;
+            if (!position_changed && !size_changed) return;
+            if (position_changed) this.position = ad_pos;
+            if (size_changed) this.size = ad_size;
+            if (this.active_index > -1) {
+                AdsInterop.banner_position = this.position;
+                AdsInterop.banner_size = this.size;
+            }
+            for (var i = 0; i < status.Length; i++) {
+                if (status[i] != null && status[i].type == AdStatus.Idle && status[i].IsReady()) {
+                    status[i].SetLoadingState();
+                    if (!providers[i].RequestAd(AdType.Banner, position_changed, size_changed)) {
+                        status[i].SetErrorState();
+                    }
+                }
+            }
+            StartHandlerIntervals();
         }
 
         protected override void OnLoaded(StatusListener handler) {
@@ -106,7 +153,7 @@ namespace OBTAVEL.ADS.Core {
             if (this.update_visible_delayed != null) return;
             float rest_time = this.last_shown_timestamp - Time.time + minimum_visible_time;
             if (rest_time > 0) {
-                this.update_visible_delayed = DelayedCallHandler.Invoke(this, UpdateVisible, rest_time, true, true);
+                this.update_visible_delayed = DelayedCallHandler.Invoke(this, () => { this.update_visible_delayed = null; UpdateVisible(); }, rest_time, true, true);
             } else {
                 UpdateVisible();
             }

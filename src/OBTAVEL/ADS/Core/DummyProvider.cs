@@ -161,6 +161,8 @@ namespace OBTAVEL.ADS.Core {
                     break;
                 case AdType.Interstitial:
                     Debug.Log(SoundMusicController.Color("弹出插屏!!!!!!!!!!!!!"));
+                    interstitial_visible = true;
+                    interstitialListener.OnShown();
                     break;
                 case AdType.Rewarded:
                     rewarded_visible = true;

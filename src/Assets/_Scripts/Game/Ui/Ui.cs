@@ -1,9 +1,10 @@
 /*
  * Keeps the score label in step with the controller's Score: it draws once at Start and again on
- * every OnScoreChange, formatting with Parameters.First in single-player and Second otherwise, and
+ * every OnScoreChange, formatting with Parameters.Single in single-player and Multiple otherwise, and
  * shows the dolphin skill panel only in two-player mode.
  */
 using Assets._Scripts.All;
+using CrossSetings = Assets._Scripts.All.CrossSetings;
 using Assets._Scripts.Game.Code;
 using UnityEngine;
 using UnityEngine.UI;
@@ -24,7 +25,7 @@ namespace Assets._Scripts.Game.Ui
         private void ScoreUpdate(Score score)
         {
             VolleyballController.Instance.Interface.UiScoreText.text =
-                score.ToString(CrossSetings.MenuSetings.IsSingle ? Score.Parameters.First : Score.Parameters.Second);
+                score.ToString(CrossSetings.MenuSetings.IsSingle ? Score.Parameters.Single : Score.Parameters.Multiple);
         }
     }
 }

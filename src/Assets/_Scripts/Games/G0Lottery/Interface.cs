@@ -3,7 +3,6 @@
  * scene's Interface.
  */
 using Assets._Scripts.All.Abstract;
-using Assets._Scripts.Game.Code.SurpriseClose;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,0 +1,23 @@
+using DG.Tweening;
+using UnityEngine;
+
+namespace OBTAVEL
+{
+	/// <summary>
+	/// A dialogue panel (this object) that is shown by scaling it up from nothing and hidden by scaling it down, or at once without the tween. It stays active while hidden, so the scene can still find it.
+	/// </summary>
+	public class DialoguePanel : MonoBehaviour
+	{
+		const float tween_time = 0.3f;
+
+		protected virtual void ShowPannel(bool param, bool use_tween = true)
+		{
+			transform.DOKill();
+			float scale = param ? 1f : 0f;
+			if (use_tween)
+				transform.DOScale(scale, tween_time);
+			else
+				transform.localScale = Vector3.one * scale;
+		}
+	}
+}
