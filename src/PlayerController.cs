@@ -335,7 +335,7 @@ public class PlayerController : MonoBehaviour
     /// returns true. Otherwise the flag is cleared and soundHash goes back to 0, so the next call
     /// starts the clip again.
     /// </summary>
-    public bool Talk(string _clipName,bool isStrongNameEqual)
+    public bool Talk(string _clipName,bool isStrongNameEqual = false)
     {
         if (soundHash == 0)
         {

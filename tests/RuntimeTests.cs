@@ -7,6 +7,16 @@ using Xunit;
 public class RuntimeTests : GameTest
 {
 	[Fact]
+	public void AwakeStaticMethodsRunOnceAtBoot()
+	{
+		Engine.Run(0.1f);
+		Assert.True(AwakeStatic.IsDone(typeof(OBTAVEL.Localization.InitLocalization)));
+		Assert.True(AwakeStatic.IsDone(typeof(SoundMusicController)));
+		Assert.Single(Engine.Log.FindAll(l => l.StartsWith("Localization:")));
+		Assert.Single(Engine.Log.FindAll(l => l.Contains("plays in MUSIC")));
+	}
+
+	[Fact]
 	public void InvokeFiresAfterItsDelayInGameTimeAndRepeatingRepeats()
 	{
 		int once = 0, repeated = 0;
