@@ -132,7 +132,7 @@ public class MainMenuController : MonoBehaviour
         TurnColliders(false);
         DevineNextLevel();
         StartCoroutine(SetSceneReturn());
-        StaticParams.LerpColor(pepaController.gameObject, 100);
+        StartCoroutine(StaticParams.LerpColor(pepaController.gameObject, 100));
 
         ShowCharsInStart();
     }
