@@ -66,6 +66,7 @@ namespace Host
 					Engine.Step();
 					break;
 				case "gui" when w.Count == 2: Engine.Gui(w[1]); break;
+				case "type" when w.Count == 3: Engine.Type(w[1], w[2]); break;
 				default: Engine.WriteLog("Unknown input: " + line + " (tap NAME, drag NAME TARGET, key KEYCODE, wait SECONDS, send NAME METHOD, gui LABEL)"); break;
 			}
 		}

@@ -87,6 +87,7 @@ namespace Host
 			Set(menu, "PromoUIBoxAnimated_Right", promo);
 			Set(menu, "LangPanel", lang);
 			Set(menu, "SettingsOverflowHolder", settings);
+			UI("HiddenInfoButton", canvas.transform, typeof(Image), typeof(OBTAVEL.HiddenInformation));
 		}
 	}
 }

@@ -98,6 +98,7 @@ namespace OBTAVEL
 				this.backToSceneName = backToSceneName;
 				
 				this.targetValue = password;
+				this.OnSuccses += OnSuccses;
 				this.destroyWindowOnSuccses = destroyWindowOnSuccses;
 
 				baseObject.AddComponent<Image>().color = new Color32(200, 127, 127, 255);
@@ -439,7 +440,7 @@ namespace OBTAVEL
 				var allMediation = AdsSettings.settings.providers;
 
 				System.Type enumType = typeof(AdType);
-				System.Array adTypes = System.Enum.GetValues (enumType);
+				System.Array adTypes = System.Linq.Enumerable.ToArray (System.Linq.Enumerable.Distinct ((AdType[])System.Enum.GetValues (enumType)));
 				foreach (var type in adTypes)
 				{
 					int type_value = (int)type;
@@ -527,7 +528,7 @@ namespace OBTAVEL
 
 				int current_index = 0;
 				System.Type enumType = typeof(AdType);
-				System.Array adTypes = System.Enum.GetValues (enumType);
+				System.Array adTypes = System.Linq.Enumerable.ToArray (System.Linq.Enumerable.Distinct ((AdType[])System.Enum.GetValues (enumType)));
 				foreach (var type in adTypes)
 				{
 					int type_value = (int) type;

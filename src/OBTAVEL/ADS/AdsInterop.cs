@@ -32,6 +32,7 @@ namespace OBTAVEL.ADS
         /// </summary>
         public static void SetStatus(AdType type, string identifier, bool ready)
         {
+            OBTAVEL.Analytics.AdEventsListener.AdEvent(identifier, type, ready);
             if (OBTAVELSettings.settings.ads_manager_debug)
             {
                 AdsManager.Log(type + " " + identifier + (ready ? " ready" : " not ready"));

@@ -9,5 +9,11 @@ namespace OBTAVEL.Analytics
 	public static class AdEventsListener
 	{
 		public static event Action<string, AdType, bool> OnAdEvent;
+
+		internal static void AdEvent(string network, AdType type, bool success)
+		{
+			if (OnAdEvent != null)
+				OnAdEvent(network, type, success);
+		}
 	}
 }
