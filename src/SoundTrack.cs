@@ -40,6 +40,7 @@ public class SoundTrack : MonoBehaviour
 		live.Add(track);
 		source.Play();
 		source.time = offset;
+		Debug.Log("Sound " + clip.name);
 		return track;
 	}
 
