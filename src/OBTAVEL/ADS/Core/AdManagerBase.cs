@@ -353,6 +353,7 @@ namespace OBTAVEL.ADS.Core
             if (index > -1)
             {
                 CreateListener(index);
+                UpdateStack();
             }
         }
 
@@ -500,7 +501,7 @@ namespace OBTAVEL.ADS.Core
         {
             for (var i = 0; i < status.Length; i++)
             {
-                if (status[i].status_time_stamp > 0)
+                if (status[i] != null && status[i].status_time_stamp > 0)
                 {
                     return;
                 }
@@ -519,7 +520,7 @@ namespace OBTAVEL.ADS.Core
             float time = Time.time;
             for (var i = 0; i < status.Length; i++)
             {
-                update |= status[i].CheckState(time);
+                update |= status[i] != null && status[i].CheckState(time);
             }
             if (update)
             {

@@ -163,7 +163,7 @@ public class ChartboostProvider : AdProviderBase
 		initialized = status;
 		LogMessage(string.Format("didInitialize: {0}", status), false);
 		SetUpSDKSettings();
-		OnInitialized(true, string.Empty);
+		OnInitialized(status, string.Empty);
 	}
 
 	void didFailToLoadInterstitial(CBLocation location, CBImpressionError error)

@@ -29,6 +29,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 				{
 					DisposeAd();
 					base.LoadAd(position_changed, size_changed);
+					banner = new BannerView(ad_unit, GetAdSize(), GetAdPosition());
 
 					banner.OnAdFailedToLoad += Banner_OnAdFailedToLoad;
 					banner.OnAdLeavingApplication += Banner_OnAdLeavingApplication;
@@ -42,7 +43,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 
 			public void OnOrientationChanged()
 			{
-				if(listener.GetSize().Equals(AdSize.Smart_banner) && ad_loading || IsAdReady() )	
+				if(listener.GetSize().Equals(AdSize.Smart_banner) && (ad_loading || IsAdReady()) )	
 				{
 					DisposeAd();
 					AdReadyChanged(false, "Orientation changed");

@@ -421,6 +421,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 
 		public override bool TrySetBannerListener(IBannerListener listener)
 		{
+			if (String.IsNullOrEmpty(settings.banner_PlacementID)) return false;
 			banner = new BannerAgent(settings.banner_PlacementID, listener);
 
 			return banner != null;
@@ -428,6 +429,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 
 		public override bool TrySetInterListener(IInterstitialListener listener)
 		{
+			if (String.IsNullOrEmpty(settings.inter_PlacementID)) return false;
 			interstitial = new InterstitialAgent(settings.inter_PlacementID, listener);
 
 			return interstitial != null;
@@ -435,6 +437,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 
 		public override bool TrySetRewardedListener(IRewardedListener listener)
 		{
+			if (String.IsNullOrEmpty(settings.reward_PlacementID)) return false;
 			rewarded = new RewardedAgent(settings.reward_PlacementID, listener);
 
 			return rewarded != null;

@@ -47,7 +47,7 @@ namespace OBTAVEL.ADS.Core.Mediation {
                 
             }
 
-            listener.OnInitialized(true, this);
+            listener.OnInitialized(true, this, AdNetwork.OBTAVELTarget);
         }
 
         public void SetLocation(string location) {

@@ -2,6 +2,7 @@ using OBTAVEL.ADS.Core.Mediation.Agents;
 using OBTAVEL.ADS.Core.Mediation.Common;
 using System;
 using UnityEngine;
+using UnityEngine.Advertisements;
 
 namespace OBTAVEL.ADS.Core.Mediation {
 	[AdsProviderNet("Unity")]
@@ -122,6 +123,7 @@ namespace OBTAVEL.ADS.Core.Mediation {
 
 			if (settings != null && settings.IsValid()) {
 				LogMessage("initializing with " + settings.GetNotEmptyParams());
+				Advertisement.Initialize(settings.GameID, TEST_MODE);
 				DelayedCallHandler.DelayedCall(OnInitializedDelayed, 2f, true);
 			}
             else {
@@ -130,12 +132,18 @@ namespace OBTAVEL.ADS.Core.Mediation {
 		}
 
 		private void OnInitializedDelayed() {
+			if (Advertisement.isInitialized) {
+				OnInitializedDone();
+				return;
+			}
 			DelayedCallHandler.DelayedCall(OnInitializedDelayed, 3f, true);
 		}
 		
 		protected override void UpdateConsent() {
 			if (IsSupported()) {
-				 
+				var gdpr = new MetaData("gdpr");
+				gdpr.Set("consent", GetConsent());
+				Advertisement.SetMetaData(gdpr);
 			}
 		}
 
@@ -229,7 +237,7 @@ namespace OBTAVEL.ADS.Core.Mediation {
             }
 
             public override bool IsAdReady() {
-                return false;
+                return ad_ready && Advertisement.Banner.isLoaded;
             }
 
             public override void LoadAd(bool position_changed, bool size_changed) {
@@ -248,6 +256,7 @@ namespace OBTAVEL.ADS.Core.Mediation {
             }
 
             void LoadBanner() {
+                Advertisement.Banner.Load(placementId, new BannerLoadOptions { loadCallback = OnLoad, errorCallback = OnError });
             }
 
             void OnLoad() {
@@ -260,6 +269,7 @@ namespace OBTAVEL.ADS.Core.Mediation {
 
             public override void ShowAd() {
                 banner_visible = true;
+                Advertisement.Banner.Show(placementId);
             }
 
             public void HideAd() {
@@ -276,6 +286,7 @@ namespace OBTAVEL.ADS.Core.Mediation {
             public void HideBanner(bool destroy = false, bool notify = true) {
                 if (banner_visible || destroy) {
                     banner_visible = false;
+                    Advertisement.Banner.Hide(destroy);
                     if (notify && !IsAdReady()) {
                         AdReadyChanged(false, "BannerHidden");
                     }
@@ -293,7 +304,7 @@ namespace OBTAVEL.ADS.Core.Mediation {
             }
 
             public override bool IsAdReady() {
-                return false;
+                return Advertisement.IsReady(placementId);
             }
 
             public override void LoadAd(bool position_changed, bool size_changed) {
@@ -301,7 +312,13 @@ namespace OBTAVEL.ADS.Core.Mediation {
             }
 
             public override void ShowAd() {
-                
+                AdShown();
+                Advertisement.Show(placementId, new ShowOptions { resultCallback = OnShowResult });
+            }
+
+            void OnShowResult(ShowResult result) {
+                if (result == ShowResult.Finished) AdCompleted();
+                AdClosed();
             }
 
             public virtual void AdCompleted() {
