@@ -43,7 +43,7 @@ public class LocalizationTests : GameTest
 		Assert.Same(data.buy_full_en, data.GetPhrase());
 	}
 
-	[Fact(Skip = "ExitPanel comes into the build with the volleyball issue")]
+	[Fact]
 	public void ExitLabelFollowsTheLanguage()
 	{
 		var go = new GameObject("ExitPanel");

@@ -300,9 +300,11 @@ namespace RateMePlugin
 		/// </summary>
 		private static void OnClosed()
 		{
+			CoroutineHandler.Stop(d_rate);
 			if (positive)
 			{
 				OnRateClicked();
+				return;
 			}
 			else
 			{
@@ -323,6 +325,7 @@ namespace RateMePlugin
 		/// </summary>
 		private static void OnRateClicked()
 		{
+			CoroutineHandler.Stop(d_rate);
 			if (positive)
 			{
 				positive_val++;

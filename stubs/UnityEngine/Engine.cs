@@ -47,11 +47,15 @@ namespace UnityEngine
 		}
 
 		/// Boots the engine: a reset, PlayerPrefs read from dataPath (null keeps them in memory only), then the [RuntimeInitializeOnLoadMethod] methods.
+		/// The prefs are read before the first reset too, since the static constructors it runs may read them.
 		public static void Boot(string dataPath = null)
 		{
-			Reset();
-			Application.s_persistentDataPath = dataPath;
-			PlayerPrefs.Load();
+			for (int i = 0; i < 2; i++)
+			{
+				if (i == 1) Reset();
+				Application.s_persistentDataPath = dataPath;
+				PlayerPrefs.Load();
+			}
 			foreach (var m in typeof(Engine).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
 				.SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				.Where(m => m.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute), false)))
@@ -111,10 +115,11 @@ namespace UnityEngine
 		static List<KeyValuePair<FieldInfo, object>> SnapshotStatics()
 		{
 			var list = new List<KeyValuePair<FieldInfo, object>>();
-			foreach (var t in typeof(Engine).Assembly.GetTypes())
+			// Every static constructor first, so what one of them sets in another class's fields (an event subscription) is kept.
+			var types = typeof(Engine).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToList();
+			types.RemoveAll(t => { try { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle); return false; } catch (Exception) { return true; } });
+			foreach (var t in types)
 			{
-				if (t.ContainsGenericParameters) continue;
-				try { System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle); } catch (Exception) { continue; }
 				foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsLiteral || f.Name == nameof(s_statics)) continue;

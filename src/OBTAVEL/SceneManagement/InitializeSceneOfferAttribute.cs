@@ -19,7 +19,10 @@ namespace OBTAVEL.SceneManagement
 			{
 				var offer = Activator.CreateInstance(type) as ISceneOffer;
 				if (offer != null)
+				{
 					SceneLoaderBase.AddOffer(offer);
+					Debug.Log("InitializeSceneOffer: " + type.Name + " registered");
+				}
 				else
 					Debug.LogWarning("InitializeSceneOffer: " + type.Name + " is not an ISceneOffer and is not registered");
 			}
