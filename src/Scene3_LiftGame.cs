@@ -161,11 +161,11 @@ public class Scene3_LiftGame : MonoBehaviour
 
         if (_pc.playerType == PlayerType.pEpa)
         {
-            yield return new WaitWhile(() => _pc.Talk("hp-117", true));
+            yield return new WaitWhile(() => _pc.Talk("hp-117"));
 
             yield return new WaitForEndOfFrame();
 
-            yield return new WaitWhile(() => Pig_grandpaController.Talk("m-11", true));
+            yield return new WaitWhile(() => Pig_grandpaController.Talk("m-11"));
         }
 
         foreach (PlayerController pc in _chars)

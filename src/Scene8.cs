@@ -350,7 +350,7 @@ public class Scene8 : MonoBehaviour {
                 yield return new WaitForSeconds(Random.Range(5,12));
                 // Search
                 if (currentGameState==Scene8_GameState.inGame) {
-                    Scene8_Food target = list_AllFoodOnScene[0];
+                    Scene8_Food target = null;
                     float temp = 99999;
                     foreach (Scene8_Food item in list_AllFoodOnScene) {
                         if (item) {
@@ -363,6 +363,7 @@ public class Scene8 : MonoBehaviour {
                             }
                         }
                     }
+                    if (!target) continue;
                     while (target.transform.position.x>_PlayerController.transform.position.x) {
                         yield return null;
                     }
