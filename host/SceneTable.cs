@@ -11,10 +11,11 @@ namespace Host
 {
 	public static partial class SceneTable
 	{
-		public static bool IsScene(string name) { return Enum.GetNames(typeof(Scenes)).Contains(name); }
+		public static bool IsScene(string name) { return Enum.GetNames(typeof(Scenes)).Contains(name) || Builder(name) != null; }
 
 		public static void Register()
 		{
+			foreach (var s in new[] { ("CarTripStart", 100), ("CarTrip", 2) }) Engine.DefineScene(s.Item1, s.Item2, Builder(s.Item1));
 			foreach (Scenes s in Enum.GetValues(typeof(Scenes)))
 				if (s != Scenes.None) Engine.DefineScene(s.ToString(), (int)s, Builder(s.ToString()));
 		}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Assets.Script.Game.Components;
 using UnityEngine.SceneManagement;
 
 public class c_First : MonoBehaviour {

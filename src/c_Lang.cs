@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Assets.Script.Game.Components;
 
 public class C_Lang : MonoBehaviour {
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Assets.Script.Game.Components;
 
 public class c_MainScr : MonoBehaviour {
 

@@ -214,7 +214,7 @@ public class c_Second : MonoBehaviour
     }
     public void f_checkAwAy2()
     {
-        if (!miss2 && !miss4 && (pos_Mission_car == pos_Mission_car2 || pos_Mission_car == pos_coints) && pos_Mission_car == me_positionPlayer.notUse)
+        if (!miss2 && !miss4 && (pos_Mission_car2 == pos_Mission_car || pos_Mission_car2 == pos_coints) && pos_Mission_car2 == me_positionPlayer.notUse)
         {
             int x2 = Random.Range(0, 3);
             ml_wayForCarMIiss2.Clear();
@@ -253,14 +253,14 @@ public class c_Second : MonoBehaviour
             }
             else 
             {
-                f_carMission2();
                 aud_mis2.clip = c_MainScr.instance.p_sound.ml_actionMadamGazel[5];
+                f_carMission2();
             }
         }
     }
     public void f_checkAwAy4()
     {
-        if (!miss2 && !miss4 && (pos_Mission_car == pos_Mission_car2 || pos_Mission_car == pos_coints) && pos_Mission_car == me_positionPlayer.notUse)
+        if (!miss2 && !miss4 && (pos_Mission_car2 == pos_Mission_car || pos_Mission_car2 == pos_coints) && pos_Mission_car2 == me_positionPlayer.notUse)
         {
             int x2 = Random.Range(0, 3);
             ml_wayForCarMIiss2.Clear();
@@ -299,8 +299,8 @@ public class c_Second : MonoBehaviour
             }
             else 
             {
-                f_carMissionWSmoke();
                 aud_mis4.clip = c_MainScr.instance.p_sound.ml_actionMadamGazel[4];
+                f_carMissionWSmoke();
             }
         }
     }
@@ -498,7 +498,7 @@ public class c_Second : MonoBehaviour
             { aud_mis1.clip = c_MainScr.instance.p_sound.ml_actionMadamGazel[0]; aud_mis1.Play(); }
             if (r == 2)
             { aud_mis1.clip = c_MainScr.instance.p_sound.ml_actionMadamGazel[1]; aud_mis1.Play(); }
-            StartCoroutine("f_checkFreeWay", 4);
+            StartCoroutine("f_checkFreeWay");
         }
         else 
         {

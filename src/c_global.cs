@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Assets.Script.Game.Components;
 
 public class c_global : MonoBehaviour {
 

@@ -6,7 +6,7 @@ public class c_particle : MonoBehaviour {
 
     void LateUpdate () {
         if (!ps1.IsAlive ()) {
-            Destroy (ps1);
+            Destroy (gameObject);
         }
     }
 }
