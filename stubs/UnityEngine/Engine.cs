@@ -227,7 +227,7 @@ namespace UnityEngine
 		{
 			foreach (var b in subtree) Refresh(b);
 		}
-		internal static void EnabledChanged(Behaviour b, bool was) { Refresh(b); }
+		internal static void EnabledChanged(Behaviour b) { Refresh(b); }
 
 		static void Refresh(Behaviour b)
 		{
@@ -314,14 +314,8 @@ namespace UnityEngine
 				if (position.HasValue) root.m_transform.position = position.Value;
 				if (rotation.HasValue) root.m_transform.rotation = rotation.Value;
 			}
-			finally { EndBuild(Enumerable.Empty<GameObject>()); }
-			EndBuild2(made);
+			finally { EndBuild(made); }
 			return original is GameObject ? root : (Object)map[original];
-		}
-
-		static void EndBuild2(List<GameObject> made)
-		{
-			foreach (var g in made) foreach (var b in g.m_components.OfType<Behaviour>().ToArray()) Refresh(b);
 		}
 
 		static int NewId() { return Object.NewId(); }
@@ -393,7 +387,7 @@ namespace UnityEngine
 				foreach (var e in list) nl.Add(MapValue(e, map, depth + 1));
 				return nl;
 			}
-			if (!v.GetType().IsValueType && v.GetType().IsSerializable && !(v is IEnumerable))
+			if (!v.GetType().IsValueType && v.GetType().IsDefined(typeof(SerializableAttribute), false) && !(v is IEnumerable))
 			{
 				var copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
 				foreach (var f in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))

@@ -228,9 +228,8 @@ namespace UnityEngine
 			set
 			{
 				if (m_enabled == value) return;
-				bool was = isActiveAndEnabled;
 				m_enabled = value;
-				Engine.EnabledChanged(this, was);
+				Engine.EnabledChanged(this);
 			}
 		}
 		public bool isActiveAndEnabled { get { return m_enabled && !m_destroyed && m_gameObject.activeInHierarchy; } }
