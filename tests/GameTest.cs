@@ -22,4 +22,16 @@ public abstract class GameTest
 	}
 
 	protected static bool Logged(string part) { return Engine.Log.Exists(l => l.Contains(part)); }
+
+	protected static string Active { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
+
+	/// Whether the newest voice or effect playing is one of these clips.
+	protected static bool Playing(params string[] clips) { return SoundEffectsController.soundTrackNOW && System.Array.IndexOf(clips, SoundEffectsController.soundTrackNOW.AudioSrc.clip.name) >= 0; }
+
+	/// Runs frames until done() holds or the seconds are up; tells whether it holds.
+	protected static bool RunUntil(System.Func<bool> done, float seconds)
+	{
+		for (int i = 0; i < seconds * 60 && !done(); i++) Engine.Step();
+		return done();
+	}
 }

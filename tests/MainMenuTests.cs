@@ -8,7 +8,6 @@ using Xunit;
 public class MainMenuTests : GameTest
 {
 	static GameObject Find(string name) { return Engine.Find(name); }
-	static string Active() { return SceneManager.GetActiveScene().name; }
 
 	/// Age 2 chosen and the book's opening animation ended: the map state with its paths revealed.
 	static void OpenMap()
@@ -63,7 +62,7 @@ public class MainMenuTests : GameTest
 		OpenMap();
 		Engine.Tap("Scene_1");
 		Engine.Run(2f);
-		Assert.Equal("Scene1", Active());
+		Assert.Equal("Scene1", Active);
 	}
 
 	[Fact]
@@ -72,7 +71,7 @@ public class MainMenuTests : GameTest
 		Load("MainMenu");
 		Engine.Tap("Scene_1");
 		Engine.Run(2f);
-		Assert.Equal("MainMenu", Active());
+		Assert.Equal("MainMenu", Active);
 	}
 
 	[Fact]
@@ -89,7 +88,7 @@ public class MainMenuTests : GameTest
 		Engine.Tap("Scene_3");
 		Engine.Run(1f);
 		Assert.False(Find("Scene_3").GetComponent<MapItem_Chargeable>().isPurchased);
-		Assert.Equal("MainMenu", Active());
+		Assert.Equal("MainMenu", Active);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -98,9 +97,9 @@ public class MainMenuTests : GameTest
 	{
 		OpenMap();
 		Engine.Run(9f);
-		Assert.Equal("MainMenu", Active());
+		Assert.Equal("MainMenu", Active);
 		Engine.Run(3f);
-		Assert.Equal("Scene1", Active());
+		Assert.Equal("Scene1", Active);
 	}
 
 	[Fact]
@@ -170,6 +169,6 @@ public class MainMenuTests : GameTest
 		Assert.Equal("ButtonMenu", Find("Menu").GetComponent<Animator>().State);
 		Engine.Tap("ButtonExit");
 		Engine.Run(3f);
-		Assert.Equal("MainMenu", Active());
+		Assert.Equal("MainMenu", Active);
 	}
 }

@@ -7,8 +7,6 @@ using Xunit;
 
 public class Scenes1to4Tests : GameTest
 {
-	static string Active { get { return SceneManager.GetActiveScene().name; } }
-	static bool Playing(params string[] clips) { return SoundEffectsController.soundTrackNOW && clips.Contains(SoundEffectsController.soundTrackNOW.AudioSrc.clip.name); }
 
 	[Fact]
 	public void Scene1_PassengersSitAndPhotograph_PlaneLandsThenFadesToScene1End()

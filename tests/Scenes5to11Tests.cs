@@ -9,15 +9,7 @@ using Xunit;
 
 public class Scenes5to11Tests : GameTest
 {
-	static string Active { get { return SceneManager.GetActiveScene().name; } }
-	static bool Playing(params string[] clips) { return SoundEffectsController.soundTrackNOW && clips.Contains(SoundEffectsController.soundTrackNOW.AudioSrc.clip.name); }
 	static readonly string[] TryAgain = { "hp-38", "hp-39", "hp-40", "hp-48", "hp-49", "hp-50", "hp-51" };
-
-	static bool RunUntil(Func<bool> done, float seconds)
-	{
-		for (int i = 0; i < seconds * 60 && !done(); i++) Engine.Step();
-		return done();
-	}
 
 	/// Waits for the round of this floor (its door decoration shown) and the operator's question.
 	static void LiftRound(int floor)

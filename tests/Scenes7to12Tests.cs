@@ -9,15 +9,8 @@ using Xunit;
 
 public class Scenes7to12Tests : GameTest
 {
-	static string Active { get { return SceneManager.GetActiveScene().name; } }
-	static bool Playing(params string[] clips) { return SoundEffectsController.soundTrackNOW && clips.Contains(SoundEffectsController.soundTrackNOW.AudioSrc.clip.name); }
 
 	/// Runs frames until the condition holds (false after the time is up).
-	static bool RunUntil(Func<bool> done, float seconds)
-	{
-		for (int i = 0; i < seconds * 60 && !done(); i++) Engine.Step();
-		return done();
-	}
 
 	/// The things the cloud shows, once the character's dressing has begun.
 	static string[] Cloud(string who)
