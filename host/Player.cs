@@ -1,5 +1,5 @@
 // The engine player's part: boots the engine stand-in, registers the scene table, loads the first scene
-// and carries out the input words (tap, drag, key, wait, send, gui).
+// and carries out the input words (tap, drag, key, wait, send, gui, type, text).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -67,7 +67,14 @@ namespace Host
 					break;
 				case "gui" when w.Count == 2: Engine.Gui(w[1]); break;
 				case "type" when w.Count == 3: Engine.Type(w[1], w[2]); break;
-				default: Engine.WriteLog("Unknown input: " + line + " (tap NAME, drag NAME TARGET, key KEYCODE, wait SECONDS, send NAME METHOD, gui LABEL)"); break;
+				case "text" when w.Count == 2:
+					var shown = Engine.Find(w[1]);
+					if (shown == null) Engine.WriteLog("No object named '" + w[1] + "'");
+					else if (shown.GetComponent<UnityEngine.UI.Text>() != null) Engine.WriteLog(w[1] + " shows: " + shown.GetComponent<UnityEngine.UI.Text>().text);
+					else if (shown.GetComponent<TextMesh>() != null) Engine.WriteLog(w[1] + " shows: " + shown.GetComponent<TextMesh>().text);
+					else Engine.WriteLog("'" + w[1] + "' has no text");
+					break;
+				default: Engine.WriteLog("Unknown input: " + line + " (tap NAME, drag NAME TARGET, key KEYCODE, wait SECONDS, send NAME METHOD, gui LABEL, type NAME TEXT, text NAME)"); break;
 			}
 		}
 	}

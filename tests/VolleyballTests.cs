@@ -133,6 +133,19 @@ public class VolleyballTests : GameTest
 	}
 
 	[Fact]
+	public void PauseDuringAFallHoldsTheScoreUntilResume()
+	{
+		StartMatch(true);
+		RunUntil(() => SceneTable.VolleyFamily.Any(m => Body(m).State == "Fall"), 40f);
+		Engine.Tap("PauseButton");
+		Engine.Run(20f);
+		Assert.Equal("0 : 0", Score());
+		Engine.Tap("PlayRestart");
+		RunUntil(() => Score() == "0 : 1", 2f);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void FKeyAddsAFamilyPointAndEscapeGoesToTheMainMenu()
 	{
 		StartMatch(true);

@@ -52,6 +52,7 @@ namespace UnityEngine
 			s_prevMouse = s_mouse;
 			s_keysDown.Clear();
 			s_keysUp.Clear();
+			if (GUI.s_tapped != null) Engine.WriteLog("No GUI button labelled '" + GUI.s_tapped + "'");
 			GUI.s_tapped = null;
 		}
 	}
@@ -82,6 +83,12 @@ namespace UnityEngine
 			return cam != null ? cam.WorldToScreenPoint(world) : world;
 		}
 
+		/// The active object of that name; where several share it, one with an enabled collider, as a touch would hit.
+		static GameObject FindTouchable(string name)
+		{
+			return FindAll(name).Where(g => g.activeInHierarchy).OrderBy(g => g.GetComponents<Collider2D>().Any(c => c.enabled) || g.GetComponents<Collider>().Any(c => c.enabled) ? 0 : 1).FirstOrDefault();
+		}
+
 		static bool IsUI(GameObject go) { return go != null && go.transform is RectTransform; }
 
 		static void Queue(Action a) { s_inputQueue.Enqueue(a); }
@@ -89,7 +96,7 @@ namespace UnityEngine
 		/// Presses the pointer on an object for one frame and releases it on the next (two frames).
 		public static bool Tap(string name)
 		{
-			var go = FindActive(name);
+			var go = FindTouchable(name);
 			if (go == null) { WriteLog("No object named '" + name + "'"); return false; }
 			Tap(go);
 			return true;
@@ -106,8 +113,8 @@ namespace UnityEngine
 		/// Presses on one object, moves the pointer to another over several frames and releases it there.
 		public static bool Drag(string name, string target)
 		{
-			var go = FindActive(name);
-			var to = FindActive(target);
+			var go = FindTouchable(name);
+			var to = FindTouchable(target);
 			if (go == null || to == null) { WriteLog("No object named '" + (go == null ? name : target) + "'"); return false; }
 			Drag(go, to);
 			return true;

@@ -93,8 +93,8 @@ namespace UnityEngine
 
 	public static partial class Engine
 	{
-		/// The device language that Application.systemLanguage reports.
-		public static SystemLanguage SystemLanguage = SystemLanguage.English;
+		/// The device language that Application.systemLanguage reports: the machine's UI culture (LANG), English where it has none.
+		public static SystemLanguage SystemLanguage = Enum.TryParse(new CultureInfo(CultureInfo.CurrentUICulture.TwoLetterISOLanguageName).EnglishName, out SystemLanguage l) ? l : SystemLanguage.English;
 	}
 
 	public static class PlayerPrefs
@@ -225,6 +225,7 @@ namespace UnityEngine
 					result = so;
 				}
 				else if (type.IsAssignableFrom(typeof(TextAsset))) result = new TextAsset(text);
+				else if (Path.GetExtension(file) == ".wav") result = Placeholder(path, type);
 			}
 			else result = Placeholder(path, type);
 			if (result != null)

@@ -109,7 +109,7 @@ namespace Assets._Scripts.Game
         public void Fall(Vector3 targetPos, TweenCallback onCmplite)
         {
             var startPos = transform.position;
-            transform.DOJump(targetPos, 1, 3, 1.2f, false)
+            _sequence = transform.DOJump(targetPos, 1, 3, 1.2f, false)
                 .OnComplete(onCmplite)
                 .OnUpdate(() =>
                 {
