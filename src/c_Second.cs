@@ -68,6 +68,7 @@ public class c_Second : MonoBehaviour
         f_missinCarMix();
         GameObject.Find("ButtonLeftSideRul").GetComponent<Button>().onClick.AddListener(() =>
         {
+            if (b_carMoov) return;
             if (pos_Blue_car == me_positionPlayer.center)
             {
                 animRuder.Play("ruderLeft");
@@ -81,6 +82,7 @@ public class c_Second : MonoBehaviour
         });
         GameObject.Find("ButtonRightSideRul").GetComponent<Button>().onClick.AddListener(() =>
         {
+            if (b_carMoov) return;
             if (pos_Blue_car == me_positionPlayer.center)
             {
                 animRuder.Play("ruderRight");
@@ -128,6 +130,7 @@ public class c_Second : MonoBehaviour
                     res_panel_moov.f_finGame();
                     c_MainScr.instance.gameStart = false;
                     StopAllCoroutines();
+                    CancelInvoke();
                     c_MainScr.instance.GameFinish = true;
                     c_global.instance.f_showReklama();
                     ob_car.transform.position = pos_center.transform.position;
@@ -163,6 +166,7 @@ public class c_Second : MonoBehaviour
         pos_coints = me_positionPlayer.notUse;
         c_MainScr.instance.gameStart = false;
         StopAllCoroutines();
+        CancelInvoke();
         c_MainScr.instance.GameFinish = true;
     }
 
@@ -853,9 +857,9 @@ public class c_Second : MonoBehaviour
             {
                 nomberCar = 0;
             }
-            ob_carToMission2.transform.position = ml_wayForCarMIiss2[2].position;
             if (ob_carToMission != ob_carToMission2)
             {
+                ob_carToMission2.transform.position = ml_wayForCarMIiss2[2].position;
                 StartCoroutine("f_carMisWhithSmokeGTB");
                 aud_mis4.Play();
             }

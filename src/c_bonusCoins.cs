@@ -28,9 +28,8 @@ public class c_bonusCoins : MonoBehaviour {
         // StopCoroutine by name works because the coroutine was started by name.
         if (Vector3.Distance(cointsParent.transform.position, endCoins) < 0.5f)
         {
-            // Only the coin in abr is destroyed; the parent, with any other coins, is parked at x
-            // = -50.
-            Destroy(abr.gameObject);
+            // The row's coins are destroyed and the parent is parked at x = -50.
+            foreach (Transform coin in cointsParent.transform) Destroy(coin.gameObject);
             second_scr.pos_coints = c_Second.me_positionPlayer.notUse;
             cointsParent.transform.position = new Vector3(-50, 0, 0);
             StopCoroutine("f_cointMoov");

@@ -77,10 +77,14 @@ public class c_paenl : MonoBehaviour {
                 b_bt_green = true;
                 ob_car.GetComponent<Animator>().Play ("raise the window");
                 aud_WinUp.Play();
+                CancelInvoke("f_carWindow");
                 Invoke("f_carWindow", 15f);
                 b_buttonUse = true;
                 Invoke("f_carBuutonUse", 3f);
                 SetObj(ref ieWindow, car.ob_winNew, true, 1.8f);
+                if (ieWindowDown != null) {
+                    StopCoroutine (ieWindowDown);
+                }
                 car.ob_winDOWN.SetActive(false);
             }
             else {
@@ -116,6 +120,7 @@ public class c_paenl : MonoBehaviour {
                 ob_car.GetComponent<Animator>().Play ("raise the roof");
                 aud_RufUp.Play();
                 b_bt_red = true;
+                CancelInvoke("f_carRoof");
                 Invoke("f_carRoof", 15f);
                 b_buttonUse = true;
                 Invoke("f_carBuutonUse", 3f);
@@ -206,6 +211,8 @@ public class c_paenl : MonoBehaviour {
                 if (!c_MainScr.endGame) {
                     aud_WinDown.Play();
                 }
+                SetObj(ref ieWindow, car.ob_winNew, false, 1.5f);
+                SetObj(ref ieWindowDown, car.ob_winDOWN, true, 1.5f);
             }
             else {
                 Invoke("f_carWindow", 2f);
@@ -223,6 +230,7 @@ public class c_paenl : MonoBehaviour {
                     aud_RufDown.Play();
                 }
                 b_bt_red = false;
+                SetObj(ref ieRoof, car.ob_roof, false, 1.2f);
             }
             else {
                 Invoke("f_carRoof", 2f);

@@ -13,7 +13,7 @@ public class c_smokeForCar : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (c_MainScr.instance.GameFinish & scnd_scr.ob_carToMission2 != ob_car || c_MainScr.instance.GameFinish & scnd_scr.ob_carToMission != ob_car)
+        if (c_MainScr.instance.GameFinish & scnd_scr.ob_carToMission2 != ob_car & scnd_scr.ob_carToMission != ob_car)
         {
             ob_car.transform.position = new Vector3(-30, 0, 0);
             ob_car.GetComponentInChildren<Animator>().Play("idle");

@@ -1,5 +1,6 @@
 // The car-trip start page and game: the start page's buttons, steering, the missions and their stars, the coins,
 // the round's end and the final panel, on the host's CarTripStart and CarTrip scenes.
+using Assets.Script.Game.Components;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -149,5 +150,100 @@ public class CarTripTests : GameTest
 		go.GetComponent<ParticleSystem>().Stop();
 		Engine.Run(0.1f);
 		Assert.True(go == null);
+	}
+
+	[Fact]
+	public void Voice_AnswerDuringTheLastWait_PlaysItsOwnClip()
+	{
+		Load("CarTripStart");
+		var sound = C_Sound.instance;
+		sound.mh_audioAction = new GameObject("voice").AddComponent<AudioSource>();
+		sound.f_RightAnswer();
+		Engine.Run(2.5f);
+		sound.f_WrongAnswer();
+		Engine.Run(0.5f);
+		Assert.Matches("madamGazel1[78]$", sound.mh_audioAction.clip.name);
+		Engine.Run(2f);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void Steering_BothWaysAtOnce_EndsInOneLane()
+	{
+		var second = LoadQuiet();
+		Engine.Tap("ButtonLeftSideRul");
+		Engine.Run(0.3f);
+		Engine.Tap("ButtonRightSideRul");
+		Engine.Run(2f);
+		Assert.Equal(c_Second.me_positionPlayer.top, second.pos_Blue_car);
+		Assert.False(second.b_carMoov);
+	}
+
+	[Fact]
+	public void SmokyCar_DrawnAsMissionOnesCar_LeavesThatCarInItsLane()
+	{
+		var second = LoadQuiet();
+		second.f_checkAwAy();
+		while (!second.miss1) Engine.Step();
+		var car1 = second.ob_carToMission;
+		float z = car1.transform.position.z;
+		second.ml_missionOneCars[1] = car1;
+		second.f_checkAwAy4();
+		while (!second.miss4) Engine.Step();
+		Assert.NotEqual(car1, second.ob_carToMission2);
+		Assert.Equal(z, car1.transform.position.z);
+	}
+
+	[Fact]
+	public void Coins_ASecondWave_LaysOnlyItsOwnSix()
+	{
+		var second = LoadQuiet();
+		var coins = Engine.Find("coins").GetComponent<c_bonusCoins>();
+		for (int wave = 0; wave < 2; wave++)
+		{
+			Engine.SendEvent(coins.gameObject, "f_misCoinsStart");
+			while (!c_MainScr.instance.coinsStart) Engine.Step();
+			Engine.SendEvent(coins.gameObject, "f_misCoinsStart");
+			Engine.Run(wave == 0 ? 14f : 1.5f);
+		}
+		Assert.Equal(6, coins.cointsParent.transform.childCount);
+	}
+
+	[Fact]
+	public void MenuTap_DuringAMission_LeavesTheMissionCarWhereItIs()
+	{
+		var second = LoadQuiet();
+		second.f_checkAwAy();
+		while (!second.miss1) Engine.Step();
+		Engine.Run(0.5f);
+		var car = second.ob_carToMission;
+		Engine.Tap("menu");
+		Assert.True(c_MainScr.instance.GameFinish);
+		Assert.NotEqual(-30f, car.transform.position.x);
+	}
+
+	[Fact]
+	public void RoofAndWindow_LeftRaised_LowerThemselvesInFull()
+	{
+		LoadQuiet();
+		var car = Object.FindObjectOfType<c_car>();
+		Engine.Tap("Buttonredbutton");
+		Engine.Tap("Buttongreenbutton");
+		Engine.Run(5f);
+		Assert.True(car.ob_roof.activeSelf && car.ob_winNew.activeSelf);
+		Engine.Run(15f);
+		Assert.False(car.ob_roof.activeSelf);
+		Assert.False(car.ob_winNew.activeSelf);
+		Assert.True(car.ob_winDOWN.activeSelf);
+	}
+
+	[Fact]
+	public void RainCheck_AfterTheRoundEnds_StopsCounting()
+	{
+		var second = LoadQuiet();
+		second.f_rainOn();
+		Engine.Run(2.5f);
+		second.f_endOfGame();
+		Assert.False(RunUntil(() => c_MainScr.instance.chekWayMiss3 > 0, 1f));
 	}
 }

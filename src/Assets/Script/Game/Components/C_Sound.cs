@@ -157,6 +157,7 @@ namespace Assets.Script.Game.Components
         /// </summary>
         public void f_RightAnswer()
         {
+            f_StopSound();
             ml_audioPull.Add(m_currentLang.ml_actionMadamGazel[UnityEngine.Random.Range(3, 8)]);
             ml_audioPull.Add(m_currentLang.ml_actionMadamGazel[8]);
             StartCoroutine("PlayPull");
@@ -167,6 +168,7 @@ namespace Assets.Script.Game.Components
         /// </summary>
         public void f_WrongAnswer()
         {
+            f_StopSound();
             ml_audioPull.Add(m_currentLang.ml_actionMadamGazel[UnityEngine.Random.Range(17, 19)]);
             StartCoroutine("PlayPull");
         }
