@@ -104,6 +104,12 @@ public class MainMenuController : MonoBehaviour
         PlayerController.OnAnimationEnded += PlayerController_OnAnimationEnded;
     }
 
+    private void OnDestroy()
+    {
+        OnAnimatorEvents.OnAnimationEnded -= OnAnimatorEvents_OnAnimationEnded;
+        PlayerController.OnAnimationEnded -= PlayerController_OnAnimationEnded;
+    }
+
     private void PlayerController_OnAnimationEnded()
     {
         shotdone = true;
@@ -594,6 +600,7 @@ public class MainMenuController : MonoBehaviour
                     mas_levelsSequence[i].isThisNextLevel = true;
                     mas_levelsSequence[i].goSceneElement.GetComponent<BoxCollider2D>().enabled = true;
                     mas_levelsSequence[i].isLevelUnlocked = true;
+                    mas_levelsSequence[i].goSceneElement.transform.DOKill(true);
                     mas_levelsSequence[i].goSceneElement.transform.DOScale(mas_levelsSequence[i].goSceneElement.transform.localScale.x * 1.1f, 0.5f).SetLoops(100, LoopType.Yoyo);
 
                 }

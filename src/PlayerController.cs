@@ -75,7 +75,7 @@ public class PlayerController : MonoBehaviour
     Vector2 targetPosition;
     Vector2 targetPlayerSize;
     /// <summary>
-    /// Distance to the target when a scaled walk starts; Update changes the scale by deltaTime
+    /// Distance to the target when a walk starts; Update changes the scale by deltaTime
     /// divided by this value, so a distance of 5 gives 0.2 scale units per second.
     /// </summary>
     float distanseForScale;
@@ -200,6 +200,7 @@ public class PlayerController : MonoBehaviour
     {
         targetPlayerSize = defaultPlayerSize;
         targetPosition = GameObject.Find(_pointName).transform.position;
+        distanseForScale = Vector2.Distance(transform.position, targetPosition);
         AutoSetDirection(targetPosition);
         list_WalkQueue.Clear();
         walkNow = true;
@@ -222,6 +223,7 @@ public class PlayerController : MonoBehaviour
         targetPlayerSize = defaultPlayerSize;
 
         targetPosition = _targetPos;
+        distanseForScale = Vector2.Distance(transform.position, targetPosition);
         AutoSetDirection(targetPosition);
         list_WalkQueue.Clear();
         walkNow = true;
@@ -235,6 +237,7 @@ public class PlayerController : MonoBehaviour
         targetPlayerSize = defaultPlayerSize;
 
         targetPosition = new Vector2(transform.position.x + _Xdistance, transform.position.y);
+        distanseForScale = Vector2.Distance(transform.position, targetPosition);
         AutoSetDirection(targetPosition);
         list_WalkQueue.Clear();
         walkNow = true;
@@ -245,6 +248,7 @@ public class PlayerController : MonoBehaviour
         targetPlayerSize = defaultPlayerSize;
 
         targetPosition = new Vector2(transform.position.x + _Xdistance, transform.position.y + _Ydistance);
+        distanseForScale = Vector2.Distance(transform.position, targetPosition);
         AutoSetDirection(targetPosition);
         list_WalkQueue.Clear();
         walkNow = true;

@@ -803,7 +803,7 @@ public class Scene12 : MonoBehaviour
 
     private IEnumerator SetLayer(DragGame_Child _DragGame_Child)
     {
-        yield return new WaitUntil(() => _DragGame_Child.isInMoveNow);
+        yield return new WaitWhile(() => _DragGame_Child.isInMoveNow);
 
         _DragGame_Child.ReturnDefault__OrderInLayer();
 

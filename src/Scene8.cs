@@ -364,9 +364,10 @@ public class Scene8 : MonoBehaviour {
                         }
                     }
                     if (!target) continue;
-                    while (target.transform.position.x>_PlayerController.transform.position.x) {
+                    while (target&&target.currentState==FoodState.onStol&&target.transform.position.x>_PlayerController.transform.position.x) {
                         yield return null;
                     }
+                    if (!target||target.currentState!=FoodState.onStol) continue;
                     _PlayerController.animPlayer.Play("joy");
                     StartCoroutine(StaticParams.Say(pepaController,new string[] { "hp-59","hp-60" },true));
                     podnos.PlaceFood(target);

@@ -228,7 +228,7 @@ public class ScrollBase : MonoBehaviour
 			}
 
 			// Drag ends once dragX has stayed exactly zero for over a second; any nonzero frame
-			// restarts the count.
+			// restarts the count. Each move is applied once: a finger held still adds nothing.
 			if (dragX == 0f) {
 				dragTimer += Time.deltaTime;
 
@@ -236,11 +236,12 @@ public class ScrollBase : MonoBehaviour
 					dragTimer = 0f;
 					bIsDragNow = false;
 					bIsSelectDone = true;
-					Debug.Log (currentChoice.name);
+					if (currentChoice) Debug.Log (currentChoice.name);
 				}
 			} else {
 				dragTimer = 0f;
 			}
+			dragX = 0f;
 		}
 		else
 		{

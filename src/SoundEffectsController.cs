@@ -1,7 +1,7 @@
 /*
  * Resolves sound names through OBTAVEL.Audio.AudioControllerBase and plays them as SoundTrack objects
  * kept in a static queue, with soundTrackNOW pointing at the newest. Play_By_Name starts nothing
- * while isPlayingAny is set, and a track's destroy_action clears that flag. SoundMusicController
+ * while isPlayingAny is set, and a track's destroy_action or StopAll clears that flag. SoundMusicController
  * starts random looping music at static init and rotates tracks by ending each loop after a delay.
  */
 using UnityEngine;
@@ -82,7 +82,7 @@ public class SoundEffectsController : MonoBehaviour
     }
 
     /// <summary>
-    /// isPlayingAny is left unchanged here; only a track's destroy_action clears it.
+    /// Clears isPlayingAny as well, so a sound asked for right after is not blocked by the stopped ones.
     /// </summary>
     public static void StopAll()
     {
@@ -92,6 +92,7 @@ public class SoundEffectsController : MonoBehaviour
         }
 
         list_PlayQueue_SoundTrack.Clear();
+        isPlayingAny = false;
     }
 
 

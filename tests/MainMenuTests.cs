@@ -141,6 +141,22 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
+	public void CharacterMadeSmallerOnOneWalkRegainsItsSizeOnTheNext()
+	{
+		Load("NotifyTest");
+		var walker = new GameObject("Walker", typeof(Animator)).AddComponent<PlayerController>();
+		new GameObject("Far").transform.position = new Vector3(10f, 0f, 0f);
+		new GameObject("Near").transform.position = new Vector3(9f, 0f, 0f);
+		walker.Walk("Far", 0.5f);
+		Engine.Run(3f);
+		Assert.True(walker.transform.localScale.x < 0.9f);
+		walker.Walk("Near");
+		Engine.Run(1f);
+		Assert.False(walker.WalkCheck());
+		Assert.Equal(1f, walker.transform.localScale.x, 3);
+	}
+
+	[Fact]
 	public void StoryCameraMovesToItsTarget()
 	{
 		Load("NotifyTest");

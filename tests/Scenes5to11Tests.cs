@@ -87,6 +87,17 @@ public class Scenes5to11Tests : GameTest
 	}
 
 	[Fact]
+	public void Scene5_AsManyThingsAsDoors_EachDoorGetsItsOwn()
+	{
+		SceneManager.LoadScene("Scene5");
+		Scene5.instance.list_Scene5_PodnosParams.RemoveAt(5);
+		Engine.Step();
+		var things = UnityEngine.Object.FindObjectsOfType<Scene5_Door>().Where(d => d.myWantedThing != null).Select(d => d.myWantedThing.thingName);
+		Assert.Equal(5, things.Distinct().Count());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void Scene5_HintAfterFiveSeconds_WrongThingAnswered()
 	{
 		Load("Scene5");

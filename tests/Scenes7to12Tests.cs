@@ -136,6 +136,33 @@ public class Scenes7to12Tests : GameTest
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	[Fact]
+	public void Scene8_Hard_FoodThePlayerTookBeforeGeorgeIsLeftByHim()
+	{
+		Scene8Walk("ButtonHard");
+		var george = Engine.Find("George").transform;
+		for (int i = 0; i < 40 * 60; i++)
+		{
+			var food = UnityEngine.Object.FindObjectsOfType<Scene8_Food>().FirstOrDefault(f => f.currentState == FoodState.onStol && !f.isThisWantedFood && f.transform.position.x > george.position.x && f.transform.position.x < george.position.x + 3f);
+			if (food != null) Engine.Tap(food.gameObject); else Engine.Step();
+		}
+		Assert.DoesNotContain("Play joy", george.GetComponent<Animator>().History);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void Scene7_WardrobeDraggedALittleAndHeldStill_StaysWhereTheFingerLeftIt()
+	{
+		Load("Scene7");
+		Engine.Run(2f);
+		var hanger = Engine.Find("Hanger_6").transform;
+		Vector3 from = Camera.main.WorldToScreenPoint(new Vector3(0f, -4f, 0f)), to = Camera.main.WorldToScreenPoint(new Vector3(0.3f, -4f, 0f));
+		float x = hanger.position.x;
+		Engine.Swipe(new[] { from }.Concat(Enumerable.Repeat(to, 90)).ToArray());
+		Assert.InRange(hanger.position.x - x, 0.25f, 0.4f);
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	/// Scene10 up to the first run, after the tutorial's pause: the finger shown, the button tapped.
 	static void Scene10Tutorial()
 	{

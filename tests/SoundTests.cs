@@ -53,4 +53,13 @@ public class SoundTests : GameTest
 		Assert.NotEqual(0, second);
 		Assert.False(SoundEffectsController.IsThisClipEnded(second));
 	}
+
+	[Fact]
+	public void RandomLineAskedForWhileAnotherPlaysStopsItAndStarts()
+	{
+		SoundEffectsController.Play_By_Name("hp-1");
+		int line = SoundEffectsController.StopAnd_Play_By_Name_Random("hp-2");
+		Assert.True(SoundEffectsController.IsThisClipEnded(line));
+		Assert.Equal("hp-2", SoundEffectsController.soundTrackNOW.AudioSrc.clip.name);
+	}
 }
