@@ -1,4 +1,5 @@
 // Ads core (issue 5): the ads manager started at boot on the editor's Dummy provider; interstitials, rewarded videos and banners.
+using System.Reflection;
 using OBTAVEL;
 using OBTAVEL.ADS;
 using OBTAVEL.ADS.Core;
@@ -50,6 +51,17 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
+	public void AnAdLoadedBeforeItsLoadingDeadlineIsNotReportedNotReadyAfterIt()
+	{
+		bool? ready = null;
+		OBTAVEL.Analytics.AdEventsListener.OnAdEvent += (network, type, state) => { if (type == AdType.Interstitial) ready = state; };
+		Engine.Run(2f);
+		Assert.True(ready);
+		Engine.Run(12f);
+		Assert.True(ready);
+	}
+
+	[Fact]
 	public void BannerShownAndHiddenAtOnceStaysUpForItsMinimumTime()
 	{
 		var dummy = Object.FindObjectOfType<DummyProvider>();
@@ -61,5 +73,20 @@ public class AdsTests : GameTest
 		Assert.True(dummy.banner_visible);
 		Engine.Run(1f);
 		Assert.False(dummy.banner_visible);
+	}
+
+	[Fact]
+	public void BannerManagerRebuiltWhileAHideWaitsHidesAndShowsTheBannerAfterwards()
+	{
+		var dummy = Object.FindObjectOfType<DummyProvider>();
+		Engine.Run(6f);
+		ManagerGoogle.ShowSmallBanner(false, AdPosition.None);
+		ManagerGoogle.HideSmallBanner(false);
+		typeof(IAdsManager).Assembly.GetType("OBTAVEL.ADS.Core.AdsManager").GetMethod("CreateOrUpdateProviders", BindingFlags.NonPublic | BindingFlags.Instance)
+			.Invoke(AdsInterop.manager, new object[] { AdsSettings.CreateForEditor() });
+		Engine.Run(6f);
+		Assert.False(dummy.banner_visible);
+		ManagerGoogle.ShowSmallBanner(false, AdPosition.None);
+		Assert.True(dummy.banner_visible);
 	}
 }

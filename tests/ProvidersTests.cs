@@ -65,6 +65,17 @@ public class ProvidersTests : GameTest
 		AssertServes(network, network);
 	}
 
+	[Theory]
+	[InlineData(AdNetwork.Applovin)]
+	[InlineData(AdNetwork.MyTarget)]
+	[InlineData(AdNetwork.Admob)]
+	[InlineData(GoogleRewardedProvider.network)]
+	public void NetworkWhoseSettingsParseToNothingReportsItFailedToStart(string network)
+	{
+		StartAds(Settings(new MediationInfo(network) { settings = "null" }));
+		Assert.True(Logged(network + " failed to start"));
+	}
+
 	[Fact]
 	public void AdMobUnitsOfTheProjectSettingsServeBannerInterstitialAndRewardedVideo()
 	{

@@ -380,8 +380,9 @@ namespace OBTAVEL
 				StringBuilder stringBuilder = new StringBuilder ("Last Rewarded: ");
 				stringBuilder.Append (valid);
 
-				string adUnitID, mediationName;
-				AdsInterop.manager.GetLastInfo (AdType.REWARDED_VIDEO, out adUnitID, out mediationName);
+				string adUnitID = null, mediationName = null;
+				if (AdsInterop.manager != null)
+					AdsInterop.manager.GetLastInfo (AdType.REWARDED_VIDEO, out adUnitID, out mediationName);
 				mediationName = GetClassNameOnly (mediationName);
 
 				if (!string.IsNullOrEmpty (adUnitID))
@@ -552,8 +553,9 @@ namespace OBTAVEL
 			
 			string GetLastAdInfo (AdType type)
 			{
-				string adUnitId, mediationName;
-				AdsInterop.manager.GetLastInfo(type, out adUnitId, out mediationName);
+				string adUnitId = null, mediationName = null;
+				if (AdsInterop.manager != null)
+					AdsInterop.manager.GetLastInfo(type, out adUnitId, out mediationName);
 				mediationName = GetClassNameOnly (mediationName);
 				string header = "Last " + type.ToString ();
 				if (string.IsNullOrEmpty (adUnitId))

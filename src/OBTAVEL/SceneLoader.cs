@@ -15,7 +15,7 @@ namespace OBTAVEL
 		public delegate void OnSceneLoadedDelegate(Scenes from, Scenes to);
 
 		[System.Obsolete("Better use SceneManager.activeSceneChanged event instead")]
-		public static event OnSceneLoadedDelegate OnSceneLoaded;
+		public static event OnSceneLoadedDelegate OnSceneLoaded { add { onSceneLoaded += value; } remove { onSceneLoaded -= value; } }
 
 		[System.Obsolete("Better use SceneManager.activeSceneChanged event instead")]
 		static void SceneLoadedReady(Scene last, Scene next)

@@ -52,6 +52,7 @@ namespace OBTAVEL.PurchaseDialogue
 
         void ProceedWithPurchase()
         {
+            BillingManagerBase.OnPurchaseSucceded -= OnPurchaseSucceded;
             BillingManagerBase.OnPurchaseSucceded += OnPurchaseSucceded;
             BillingManagerBase.Purchase(purchase_product);
         }
@@ -69,6 +70,7 @@ namespace OBTAVEL.PurchaseDialogue
         {
             PurchaseMeCloseButton.OnPurchaseClosed -= DialogueClosed;
             PurchaseMeBuyButton.OnPurchaseProceed -= ProceedWithPurchase;
+            BillingManagerBase.OnPurchaseSucceded -= OnPurchaseSucceded;
 
             if (OfferScene() == SceneLoaderBase.GetCurrentSceneName())
             {

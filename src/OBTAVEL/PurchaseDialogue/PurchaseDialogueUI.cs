@@ -22,6 +22,7 @@ namespace OBTAVEL.PurchaseDialogue
 
         public void Purchase()
         {
+            BillingManagerBase.OnPurchaseSucceded -= OnPurchaseSucceded;
             BillingManagerBase.OnPurchaseSucceded += OnPurchaseSucceded;
             BillingManager.Purchase(product);
         }

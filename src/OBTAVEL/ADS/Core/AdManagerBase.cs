@@ -173,6 +173,7 @@ namespace OBTAVEL.ADS.Core
             {
                 error = null;
                 type = AdStatus.Idle;
+                status_time_stamp = 0;
                 if (last_request_time_stamp != 0)
                 {
                     request_interval = Mathf.Max(request_interval, Time.time - last_request_time_stamp);

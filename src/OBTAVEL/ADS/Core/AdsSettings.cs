@@ -21,7 +21,7 @@ namespace OBTAVEL.ADS.Core {
         }
 
         internal void ParseAndOverwriteTo(AdsSettingsData data) {
-            HashSet<MediationInfo> providers = null;
+            HashSet<MediationInfo> providers = new HashSet<MediationInfo>();
             AddUniqueProviders(this.Banner, ref providers);
             AddUniqueProviders(this.Interstitial, ref providers);
             AddUniqueProviders(this.Rewarded, ref providers);

@@ -39,7 +39,11 @@ namespace OBTAVEL.ADS.Core {
                 this.size = source.size;
                 this.visible = source.visible;
                 this.last_shown_timestamp = source.last_shown_timestamp;
-                this.update_visible_delayed = source.update_visible_delayed;
+                this.active_index = source.active_index < 0 ? -1 : IndexOf(source[source.active_index]);
+                if (source.update_visible_delayed != null) {
+                    source.CancelDelayedUpdateVisible();
+                    DelayedUpdateVisible();
+                }
             }
             AdsInterop.OnRefreshBannerAd += this.RefreshBannerAd;
         }

@@ -80,7 +80,7 @@ public sealed class AppLovinProvider : AdProviderBase
             ? new AppLovinParams(demo_SDK_KEY, demo_banner_zone, demo_interstitial_zone, demo_rewarded_zone)
             : JsonUtility.FromJson<AppLovinParams>(json_settings);
 
-        LogMessage("processing params " + settings.GetNotEmptyParams(), false);
+        LogMessage("processing params " + (settings != null ? settings.GetNotEmptyParams() : "none"), false);
 
         if (settings != null && settings.IsValid())
         {

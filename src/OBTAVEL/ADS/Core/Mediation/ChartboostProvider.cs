@@ -162,7 +162,8 @@ public class ChartboostProvider : AdProviderBase
 	{
 		initialized = status;
 		LogMessage(string.Format("didInitialize: {0}", status), false);
-		SetUpSDKSettings();
+		if (status)
+			SetUpSDKSettings();
 		OnInitialized(status, string.Empty);
 	}
 

@@ -107,6 +107,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 			{
 				if (!ad_loading)
 				{
+					DisposeAd();
 					base.LoadAd(position_changed, size_changed);
 
 					interstitial = new InterstitialAd(ad_unit);
@@ -194,7 +195,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 		{
 			base.ProcessParams(json_settings);
 			
-			if (!String.IsNullOrEmpty(settings.banner_AdUnit) || !String.IsNullOrEmpty(settings.inter_AdUnit))
+			if (settings != null && (!String.IsNullOrEmpty(settings.banner_AdUnit) || !String.IsNullOrEmpty(settings.inter_AdUnit)))
 			{
 				OnInitialized(true, string.Empty);
 			}

@@ -124,7 +124,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 			
 			base.ProcessParams(json_settings);
 			
-			if (!String.IsNullOrEmpty(settings.reward_AdUnit))
+			if (settings != null && !String.IsNullOrEmpty(settings.reward_AdUnit))
 			{
 				OnInitialized(true, string.Empty);
 			}

@@ -386,7 +386,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 			new InMobiParams(demo_app_id,demo_banner_id,demo_interstitial_id,demo_rewarded_id):
 			JsonUtility.FromJson<InMobiParams>(json_settings);
 			
-			LogMessage("processing params " + settings.GetNotEmptyParams(),false);
+			LogMessage("processing params " + (settings != null ? settings.GetNotEmptyParams() : "none"),false);
 			
 			if (settings != null && settings.IsValid())
 			{

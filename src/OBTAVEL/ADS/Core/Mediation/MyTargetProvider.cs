@@ -97,6 +97,7 @@ namespace OBTAVEL.ADS.Core.Mediation {
                     catch (Exception sub) {
                         OBTAVEL.Utils.LogException(sub, "@ Ads Error @ MyTarget");
                     }
+                    myTargetView = null;
                 }
 
                 MyTargetView.AdSize currentSize;
@@ -235,6 +236,7 @@ namespace OBTAVEL.ADS.Core.Mediation {
             }
 
             public override void LoadAd(bool position_changed, bool size_changed) {
+                DisposeAd();
                 interstitialAd = new InterstitialAd(slotID);
                 interstitialAd.AdClicked += OnAdClicked;
                 interstitialAd.AdDismissed += OnAdDismissed;
@@ -321,7 +323,7 @@ namespace OBTAVEL.ADS.Core.Mediation {
                 settings = JsonUtility.FromJson<MyTargetParams>(json_settings);
             }
 
-            LogMessage("processing params " + settings.GetNotEmptyParams());
+            LogMessage("processing params " + (settings != null ? settings.GetNotEmptyParams() : "none"));
 
 
             if (settings != null && settings.IsValid()) {
