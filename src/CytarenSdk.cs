@@ -629,14 +629,16 @@ public class CytarenSdk : MonoBehaviour {
         if (videoComplete != null)
         {
             Debug.Log("WatchVideoSuccess========");
-            videoComplete();
+            Action complete = videoComplete;
+            videoComplete = null;
+            complete();
             if (IsNoAds == false)
             {
                 if (needAnalysis)
                 {
-                    if (videoComplete.Method != null)
+                    if (complete.Method != null)
                     {
-                        Umeng.Analytics.Event("kanshipin", videoComplete.Method.Name);
+                        Umeng.Analytics.Event("kanshipin", complete.Method.Name);
                     }
                     else
                     {
@@ -644,7 +646,6 @@ public class CytarenSdk : MonoBehaviour {
                     }
                 }
             }
-            videoComplete = null;
         }
     }
     #endregion

@@ -45,6 +45,20 @@ public class ChannelTests : GameTest
 	}
 
 	[Fact]
+	public void ARewardCallbackThatStartsAnotherVideoGetsTheNextReward()
+	{
+		Load("MainMenu");
+		int rewards = 0;
+		System.Action next = () => rewards++;
+		// As PlayVideo stores the callback on a device before the native side reports success.
+		CytarenSdk.videoComplete = () => { rewards++; CytarenSdk.videoComplete = next; };
+		CytarenSdk.Instance.WatchVideoSuccess();
+		CytarenSdk.Instance.WatchVideoSuccess();
+		Assert.Equal(2, rewards);
+		Assert.Null(CytarenSdk.videoComplete);
+	}
+
+	[Fact]
 	public void BackToMenuShowsTheInterstitialOnceAndClearsTheFlag()
 	{
 		Load("MainMenu");

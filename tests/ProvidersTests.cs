@@ -118,4 +118,11 @@ public class ProvidersTests : GameTest
 		Assert.Equal("1", AdRequest.Last.Extras["npa"]);
 		Assert.True(AdRequest.Last.TagForChildDirectedTreatment);
 	}
+
+	[Fact]
+	public void OffAndroidTheAudienceNetworkUtilityBridgeIsTheBaseOne()
+	{
+		var bridge = typeof(IAdsManager).Assembly.GetType("AudienceNetwork.Utility.AdUtilityBridge");
+		Assert.Equal(bridge, bridge.GetField("Instance").GetValue(null).GetType());
+	}
 }

@@ -1,6 +1,6 @@
 /*
  * Supplies screen-size figures to the ad code through one shared IAdUtilityBridge, chosen once
- * when the static Instance field is initialised. Outside the OSX editor the Android subclass is
+ * when the static Instance field is initialised. On Android the Android subclass is
  * used. This base class only answers with fixed numbers and a Prepare that does nothing.
  */
 using UnityEngine;
@@ -20,9 +20,9 @@ namespace AudienceNetwork.Utility
          */
         private static IAdUtilityBridge CreateInstance()
         {
-            // Only the OSX editor falls through to the base class; every other platform, the
-            // Windows editor included, gets AdUtilityBridgeAndroid.
-            if (Application.platform != RuntimePlatform.OSXEditor)
+            // Only an Android device gets AdUtilityBridgeAndroid; every other platform, the
+            // editors included, falls through to the base class.
+            if (Application.platform == RuntimePlatform.Android)
             {
                 return new AdUtilityBridgeAndroid();
             }

@@ -28,6 +28,8 @@ namespace Telbevex.SpriteDeformerTools
         {
             Vector2 dir = point2.spritePosition - point1.spritePosition;
             float d = dir.x * dir.x + dir.y * dir.y;
+            if (d == 0f)
+                return point1.spritePosition;
             // This is the same clamped projection as Line3d.closestPointInSegment, done in 2D on
             // spritePosition: t below 0 or above 1 snaps to point1 or point2.
             float t = Mathf.Clamp01(((point.x - point1.spritePosition.x) * dir.x +
