@@ -82,7 +82,10 @@ public class RateMeTests : GameTest
 	public void NegativeRatingCountsOnceAndOpensNothing()
 	{
 		ShowRateMe();
+		Engine.Tap("Star5");
 		Engine.Tap("Star2");
+		Engine.Run(1.5f);
+		Assert.Equal(0, closes);
 		Engine.Tap("RateButton");
 		AssertClosedOnceTo("PopularTestLight");
 		Assert.Equal(1, Count("negative"));

@@ -280,16 +280,16 @@ namespace RateMePlugin
 		}
 
 		/// <summary>
-		/// Every star click records its answer. A positive click restarts a one-second timer that
-		/// then acts as pressing rate. The old coroutine is stopped first, so fast repeated clicks
-		/// rate only once.
+		/// Every star click records its answer and stops the pending timer, so fast repeated clicks
+		/// rate only once and a later negative click waits for rate or close. A positive click
+		/// starts a one-second timer that then acts as pressing rate.
 		/// </summary>
 		private static void OnStarClicked(bool _positive, float x)
 		{
 			positive = _positive;
+			CoroutineHandler.Stop(d_rate);
 			if (positive)
 			{
-				CoroutineHandler.Stop(d_rate);
 				d_rate = CoroutineHandler.Start(DelayedRateClicked(), false);
 			}
 		}
