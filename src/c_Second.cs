@@ -364,7 +364,7 @@ public class c_Second : MonoBehaviour
         b_carMoov = true;
         while (Vector3.Distance(ob_car.transform.position, pos_top.transform.position) > 0.01f)
         {
-            if((Vector3.Distance(ob_car.transform.position, pos_top.transform.position) < 2) && b_street1Use && (int)pos_coints != 0) { StartCoroutine("f_goBack"); }
+            if((Vector3.Distance(ob_car.transform.position, pos_top.transform.position) < 2) && b_street1Use && pos_coints != me_positionPlayer.top) { StartCoroutine("f_goBack"); }
             ob_car.transform.position = Vector3.MoveTowards(ob_car.transform.position, pos_top.transform.position, 2*Time.deltaTime);
             yield return null;
         }
@@ -413,7 +413,7 @@ public class c_Second : MonoBehaviour
                 yield return null;
             }
         }
-        if ((int)pos_Blue_car == 0)
+        if (pos_Blue_car == me_positionPlayer.top)
         {
             ob_car.transform.position = new Vector3(ob_car.transform.position.x, ob_car.transform.position.y, 2);
             if(pos_Mission_car == me_positionPlayer.center) { ob_carToMission.GetComponentInChildren<Animator>().Play("fright"); }
@@ -429,8 +429,8 @@ public class c_Second : MonoBehaviour
 
         if (pos_Blue_car == me_positionPlayer.center)
         {
-            if(pos_Mission_car == me_positionPlayer.down || (int)pos_Mission_car == 0) { ob_carToMission.GetComponentInChildren<Animator>().Play("fright"); }
-            if(pos_Mission_car2 == me_positionPlayer.down || (int)pos_Mission_car2 == 0) { ob_carToMission2.GetComponentInChildren<Animator>().Play("fright"); }
+            if(pos_Mission_car == me_positionPlayer.down || pos_Mission_car == me_positionPlayer.top) { ob_carToMission.GetComponentInChildren<Animator>().Play("fright"); }
+            if(pos_Mission_car2 == me_positionPlayer.down || pos_Mission_car2 == me_positionPlayer.top) { ob_carToMission2.GetComponentInChildren<Animator>().Play("fright"); }
             while (Vector3.Distance(ob_car.transform.position, pos_center.transform.position) > 0.01f)
             {
                 StopCoroutine("f_goToTop");
@@ -745,7 +745,7 @@ public class c_Second : MonoBehaviour
         if (!b_street1Use && pos_Blue_car != me_positionPlayer.top)
         {
             b_carChengeStreet = true;
-            if ((int)pos_Mission_car2 == 0) { b_street1Use = false; }
+            if (pos_Mission_car2 == me_positionPlayer.top) { b_street1Use = false; }
             if (pos_Mission_car2 == me_positionPlayer.center) { b_street2Use = false; }
             if (pos_Mission_car2 == me_positionPlayer.down) { b_street3Use = false; }
             pos_Mission_car2 = me_positionPlayer.top;
@@ -756,7 +756,7 @@ public class c_Second : MonoBehaviour
         else  if (!b_street2Use && pos_Blue_car != me_positionPlayer.center)
         {
             b_carChengeStreet = true;
-            if ((int)pos_Mission_car2 == 0) { b_street1Use = false; }
+            if (pos_Mission_car2 == me_positionPlayer.top) { b_street1Use = false; }
             if (pos_Mission_car2 == me_positionPlayer.center) { b_street2Use = false; }
             if (pos_Mission_car2 == me_positionPlayer.down) { b_street3Use = false; }
             pos_Mission_car2 = me_positionPlayer.center;
@@ -768,7 +768,7 @@ public class c_Second : MonoBehaviour
         {
             b_carChengeStreet = true;
            
-            if ((int)pos_Mission_car2 == 0) { b_street1Use = false; }
+            if (pos_Mission_car2 == me_positionPlayer.top) { b_street1Use = false; }
             if (pos_Mission_car2 == me_positionPlayer.center) { b_street2Use = false; }
             if (pos_Mission_car2 == me_positionPlayer.down) { b_street3Use = false; }        
             pos_Mission_car2 = me_positionPlayer.down;
