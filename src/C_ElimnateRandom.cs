@@ -9,17 +9,17 @@ public class C_ElimnateRandom<T>
 {
     public static T f_EliminatingRandom(T current_obj, List<T> sample)
     {
-        T preTemp = current_obj;
-        if (preTemp == null)
+        T pick = current_obj;
+        if (pick == null)
         {
             return sample[Random.Range(0, sample.Count)];
         }
         // sample must hold an element unequal to current_obj, or this loops forever; for example,
         // current 3 with {3, 5} redraws until it gets 5.
-        while (current_obj.Equals(preTemp))
+        while (current_obj.Equals(pick))
         {
-            preTemp = sample[Random.Range(0, sample.Count)];
+            pick = sample[Random.Range(0, sample.Count)];
         }
-        return preTemp;
+        return pick;
     }
 }

@@ -11,7 +11,7 @@ public class c_game : MonoBehaviour {
 
     int nomberOfGame;
 
-    int xc;
+    int missionIndex;
 
     public List<int> ml_nomberOfmission = new List<int>();
 
@@ -62,10 +62,10 @@ public class c_game : MonoBehaviour {
 
     public void f_game () {
         if (!c_MainScr.instance.GameFinish) {
-            nomberOfGame = ml_nomberOfmission [xc];
-            xc++;
-            if (xc == 40) {
-                xc = 0;
+            nomberOfGame = ml_nomberOfmission [missionIndex];
+            missionIndex++;
+            if (missionIndex == 40) {
+                missionIndex = 0;
             }
 
             if (nomberOfGame == 0) {

@@ -15,9 +15,9 @@ public class c_street : MonoBehaviour
     
     }
 
-    void OnTriggerEnter(Collider _name)
+    void OnTriggerEnter(Collider other)
     {
-        if (!scnd_scr.b_carChengeStreet || scnd_scr.b_carChengeStreet & scnd_scr.ob_carToMission2.name != _name.name)
+        if (!scnd_scr.b_carChengeStreet || scnd_scr.b_carChengeStreet & scnd_scr.ob_carToMission2.name != other.name)
         {
             if (poin.name == "top_center")
             {
