@@ -58,119 +58,119 @@ public class resulOfTheGame : MonoBehaviour
 
 			// Example: a score of 47 gives tens 4 and units 47 - 40 = 7. At 100 and above the tens
 			// value passes 9 and matches no branch, so result_1 keeps its previous sprite.
-			int myNumber1 = (c_MainScr.instance.resultGame / 10);
-			int resNumber1 = c_MainScr.instance.resultGame - (myNumber1 * 10);
+			int scoreTens = (c_MainScr.instance.resultGame / 10);
+			int scoreUnits = c_MainScr.instance.resultGame - (scoreTens * 10);
 
-			if(resNumber1 == 0)
+			if(scoreUnits == 0)
 				result.sprite = n0;
-			if(resNumber1 == 1)
+			if(scoreUnits == 1)
 				result.sprite = n1;
-			if(resNumber1 == 2)
+			if(scoreUnits == 2)
 				result.sprite = n2;
-			if(resNumber1 == 3)
+			if(scoreUnits == 3)
 				result.sprite = n3;
-			if(resNumber1 == 4)
+			if(scoreUnits == 4)
 				result.sprite = n4;
-			if(resNumber1 == 5)
+			if(scoreUnits == 5)
 				result.sprite = n5;
-			if(resNumber1 == 6)
+			if(scoreUnits == 6)
 				result.sprite = n6;
-			if(resNumber1 == 7)
+			if(scoreUnits == 7)
 				result.sprite = n7;
-			if(resNumber1 == 8)
+			if(scoreUnits == 8)
 				result.sprite = n8;
-			if(resNumber1 == 9)
+			if(scoreUnits == 9)
 				result.sprite = n9;
 
-			if(myNumber1 == 1)
+			if(scoreTens == 1)
 				result_1.sprite = n1;
-			if(myNumber1 == 2)
+			if(scoreTens == 2)
 				result_1.sprite = n2;
-			if(myNumber1 == 3)
+			if(scoreTens == 3)
 				result_1.sprite = n3;
-			if(myNumber1 == 4)
+			if(scoreTens == 4)
 				result_1.sprite = n4;
-			if(myNumber1 == 5)
+			if(scoreTens == 5)
 				result_1.sprite = n5;
-			if(myNumber1 == 6)
+			if(scoreTens == 6)
 				result_1.sprite = n6;
-			if(myNumber1 == 7)
+			if(scoreTens == 7)
 				result_1.sprite = n7;
-			if(myNumber1 == 8)
+			if(scoreTens == 8)
 				result_1.sprite = n8;
-			if(myNumber1 == 9)
+			if(scoreTens == 9)
 				result_1.sprite = n9;
 			// A zero tens digit clears the sprite, so 7 shows as one digit rather than 07.
-			if(myNumber1 == 0)
+			if(scoreTens == 0)
 				result_1.sprite = null;
 
 
 			// Coins use the same split; for example, 12 gives tens 1 and units 2.
-			int myNumber11 = (c_MainScr.instance.resultCoins / 10);
-			int resNumber11 = c_MainScr.instance.resultCoins - (myNumber11 * 10);
+			int coinsTens = (c_MainScr.instance.resultCoins / 10);
+			int coinsUnits = c_MainScr.instance.resultCoins - (coinsTens * 10);
 
-			if(resNumber11 == 0)
+			if(coinsUnits == 0)
 				resultCoins.sprite = n0;
 
-			if(resNumber11 == 1)
+			if(coinsUnits == 1)
 				resultCoins.sprite = n1;
 
-			if(resNumber11 == 2)
+			if(coinsUnits == 2)
 				resultCoins.sprite = n2;
 
-			if(resNumber11 == 3)
+			if(coinsUnits == 3)
 				resultCoins.sprite = n3;
 
-			if(resNumber11 == 4)
+			if(coinsUnits == 4)
 				resultCoins.sprite = n4;
 
-			if(resNumber11 == 5)
+			if(coinsUnits == 5)
 				resultCoins.sprite = n5;
 
-			if(resNumber11 == 6)
+			if(coinsUnits == 6)
 				resultCoins.sprite = n6;
 
-			if(resNumber11 == 7)
+			if(coinsUnits == 7)
 				resultCoins.sprite = n7;
 
-			if(resNumber11 == 8)
+			if(coinsUnits == 8)
 				resultCoins.sprite = n8;
 
-			if(resNumber11 == 9)
+			if(coinsUnits == 9)
 				resultCoins.sprite = n9;
 
 
 
 
-			if(myNumber11 == 1)
+			if(coinsTens == 1)
 				resultCoins1.sprite = n1;
 
-			if(myNumber11 == 2)
+			if(coinsTens == 2)
 				resultCoins1.sprite = n2;
 
-			if(myNumber11 == 3)
+			if(coinsTens == 3)
 				resultCoins1.sprite = n3;
 
-			if(myNumber11 == 4)
+			if(coinsTens == 4)
 				resultCoins1.sprite = n4;
 
-			if(myNumber11 == 5)
+			if(coinsTens == 5)
 				resultCoins1.sprite = n5;
 
-			if(myNumber11 == 6)
+			if(coinsTens == 6)
 				resultCoins1.sprite = n6;
 
-			if(myNumber11 == 7)
+			if(coinsTens == 7)
 				resultCoins1.sprite = n7;
 
-			if(myNumber11 == 8)
+			if(coinsTens == 8)
 				resultCoins1.sprite = n8;
 
-			if(myNumber11 == 9)
+			if(coinsTens == 9)
 				resultCoins1.sprite = n9;
 
 			// Same rule as the score: no leading zero for coins below 10.
-			if(myNumber11 == 0)
+			if(coinsTens == 0)
 				resultCoins1.sprite = null;
 
 

@@ -29,10 +29,10 @@ public class resultFinal : MonoBehaviour {
 	private Ray m_ray;
 
 	public c_timer timer_scr;
-	private int m1;
-	private int m2;
-	private int nm1;
-	private int nm2;
+	private int coinsUnits;
+	private int coinsTens;
+	private int scoreUnits;
+	private int scoreTens;
 
 	public c_paenl panel_scr;
 
@@ -62,55 +62,55 @@ public class resultFinal : MonoBehaviour {
 			}
 		}	
 
-		nm2 = c_MainScr.instance.resultGame /10;
-		nm1 = c_MainScr.instance.resultGame-nm2*10;
+		scoreTens = c_MainScr.instance.resultGame /10;
+		scoreUnits = c_MainScr.instance.resultGame-scoreTens*10;
 
-		if (nm1 == 0) result.sprite = n0;
-		if (nm1 == 1) result.sprite = n1;
-		if (nm1 == 2) result.sprite = n2;
-		if (nm1 == 3) result.sprite = n3;
-		if (nm1 == 4) result.sprite = n4;
-		if (nm1 == 5) result.sprite = n5;
-		if (nm1 == 6) result.sprite = n6;
-		if (nm1 == 7) result.sprite = n7;
-		if (nm1 == 8) result.sprite = n8;
-		if (nm1 == 9) result.sprite = n9;
+		if (scoreUnits == 0) result.sprite = n0;
+		if (scoreUnits == 1) result.sprite = n1;
+		if (scoreUnits == 2) result.sprite = n2;
+		if (scoreUnits == 3) result.sprite = n3;
+		if (scoreUnits == 4) result.sprite = n4;
+		if (scoreUnits == 5) result.sprite = n5;
+		if (scoreUnits == 6) result.sprite = n6;
+		if (scoreUnits == 7) result.sprite = n7;
+		if (scoreUnits == 8) result.sprite = n8;
+		if (scoreUnits == 9) result.sprite = n9;
 
-		if (nm2 == 0) result_1.sprite = null;
-		if (nm2 == 1) result_1.sprite = n1;
-		if (nm2 == 2) result_1.sprite = n2;
-		if (nm2 == 3) result_1.sprite = n3;
-		if (nm2 == 4) result_1.sprite = n4;
-		if (nm2 == 5) result_1.sprite = n5;
-		if (nm2 == 6) result_1.sprite = n6;
-		if (nm2 == 7) result_1.sprite = n7;
-		if (nm2 == 8) result_1.sprite = n8;
-		if (nm2 == 9) result_1.sprite = n9;
+		if (scoreTens == 0) result_1.sprite = null;
+		if (scoreTens == 1) result_1.sprite = n1;
+		if (scoreTens == 2) result_1.sprite = n2;
+		if (scoreTens == 3) result_1.sprite = n3;
+		if (scoreTens == 4) result_1.sprite = n4;
+		if (scoreTens == 5) result_1.sprite = n5;
+		if (scoreTens == 6) result_1.sprite = n6;
+		if (scoreTens == 7) result_1.sprite = n7;
+		if (scoreTens == 8) result_1.sprite = n8;
+		if (scoreTens == 9) result_1.sprite = n9;
 
-		m2 = c_MainScr.instance.resultCoins /10;
-		m1 = c_MainScr.instance.resultCoins-m2*10;
+		coinsTens = c_MainScr.instance.resultCoins /10;
+		coinsUnits = c_MainScr.instance.resultCoins-coinsTens*10;
 
-		if (m1 == 0) resultCoins.sprite = n0;
-		if (m1 == 1) resultCoins.sprite = n1;
-		if (m1 == 2) resultCoins.sprite = n2;
-		if (m1 == 3) resultCoins.sprite = n3;
-		if (m1 == 4) resultCoins.sprite = n4;
-		if (m1 == 5) resultCoins.sprite = n5;
-		if (m1 == 6) resultCoins.sprite = n6;
-		if (m1 == 7) resultCoins.sprite = n7;
-		if (m1 == 8) resultCoins.sprite = n8;
-		if (m1 == 9) resultCoins.sprite = n9;
+		if (coinsUnits == 0) resultCoins.sprite = n0;
+		if (coinsUnits == 1) resultCoins.sprite = n1;
+		if (coinsUnits == 2) resultCoins.sprite = n2;
+		if (coinsUnits == 3) resultCoins.sprite = n3;
+		if (coinsUnits == 4) resultCoins.sprite = n4;
+		if (coinsUnits == 5) resultCoins.sprite = n5;
+		if (coinsUnits == 6) resultCoins.sprite = n6;
+		if (coinsUnits == 7) resultCoins.sprite = n7;
+		if (coinsUnits == 8) resultCoins.sprite = n8;
+		if (coinsUnits == 9) resultCoins.sprite = n9;
 
-		if (m2 == 0) resultCoins1.sprite = null;
-		if (m2 == 1) resultCoins1.sprite = n1;
-		if (m2 == 2) resultCoins1.sprite = n2;
-		if (m2 == 3) resultCoins1.sprite = n3;
-		if (m2 == 4) resultCoins1.sprite = n4;
-		if (m2 == 5) resultCoins1.sprite = n5;
-		if (m2 == 6) resultCoins1.sprite = n6;
-		if (m2 == 7) resultCoins1.sprite = n7;
-		if (m2 == 8) resultCoins1.sprite = n8;
-		if (m2 == 9) resultCoins1.sprite = n9;
+		if (coinsTens == 0) resultCoins1.sprite = null;
+		if (coinsTens == 1) resultCoins1.sprite = n1;
+		if (coinsTens == 2) resultCoins1.sprite = n2;
+		if (coinsTens == 3) resultCoins1.sprite = n3;
+		if (coinsTens == 4) resultCoins1.sprite = n4;
+		if (coinsTens == 5) resultCoins1.sprite = n5;
+		if (coinsTens == 6) resultCoins1.sprite = n6;
+		if (coinsTens == 7) resultCoins1.sprite = n7;
+		if (coinsTens == 8) resultCoins1.sprite = n8;
+		if (coinsTens == 9) resultCoins1.sprite = n9;
 	}
 
 	public void f_endGame() 
