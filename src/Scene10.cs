@@ -102,7 +102,7 @@ public class Scene10 : MonoBehaviour
         StaticParams.SetOrderInLayer("Pepa", 60);
         StaticParams.SetOrderInLayer("George", 40);
 
-        TextMesh[] texts = FindObjectsOfType<TextMesh>() as TextMesh[];
+        TextMesh[] texts = FindObjectsOfType<TextMesh>();
         foreach (var item in texts)
         {
             Renderer renderer = item.GetComponent<Renderer>();
@@ -737,12 +737,12 @@ public class Scene10 : MonoBehaviour
 
         float stepen = L1 / L2;
 
-        return RadToDegree((float)Mathf.Atan(stepen));
+        return RadToDegree(Mathf.Atan(stepen));
     }
 
-    public static float RadToDegree(float radius)
+    public static float RadToDegree(float radians)
     {
-        return (radius * 180f / 3.14159265358979f);
+        return (radians * 180f / Mathf.PI);
     }
 
     private int trickCounter = 0;

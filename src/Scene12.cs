@@ -506,7 +506,7 @@ public class Scene12 : MonoBehaviour
 
     private OrderParams GenerateOrder()
     {
-        OrderParams returnOrder = new OrderParams
+        return new OrderParams
         {
             rojok = list_rojok[Random.Range(0, list_rojok.Count)],
             finery = list_finery[Random.Range(0, list_finery.Count)],
@@ -514,8 +514,6 @@ public class Scene12 : MonoBehaviour
             syrup = list_syrup[Random.Range(0, list_syrup.Count)],
             bcIcecreamPlace = GameObject.Find("IceCreamPlace").GetComponent<BoxCollider2D>()
         };
-
-        return returnOrder;
     }
 
     private void TurnOffOtherItems()
@@ -597,10 +595,10 @@ public class Scene12 : MonoBehaviour
             {
                 if (Input.GetMouseButtonDown(0))
                 {
-                    hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero).transform;
+                    hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero).transform;
                     if (hit)
                     {
-                        if ((isGetByName ? hit.name.Contains(nameChild) : (bool)hit.GetComponent<DragGame_Child>()) && !hit.GetComponent<DragGame_Child>().busyBack)
+                        if ((isGetByName ? hit.name.Contains(nameChild) : hit.GetComponent<DragGame_Child>()) && !hit.GetComponent<DragGame_Child>().busyBack)
                         {
                             pressed = true;
                             goDuplicate = Instantiate(Resources.Load<GameObject>("Scene12/" + hit.name), hit.transform.position, Quaternion.identity);
@@ -680,7 +678,7 @@ public class Scene12 : MonoBehaviour
             {
                 if (Input.GetMouseButtonDown(0))
                 {
-                    hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero).transform;
+                    hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero).transform;
                     if (hit)
                     {
                         if (hit.name.Contains(nameChild) && currentOrder.currentTargetIngredientType.ToString() == this.hit.name.ToString())

@@ -24,7 +24,7 @@ public class Telega : MonoBehaviour
             if (!aus.isPlaying)
             {
                 // The clip is fetched on the first play and reused after that.
-                if (!(bool)aus.clip)
+                if (!aus.clip)
                 {
                     aus.clip = SoundEffectsController.SelectSingle("тележка едет");
                 }
