@@ -418,8 +418,7 @@ public class Scene10 : MonoBehaviour
 
         do
         {
-            float f = _PlayerController.transform.position.y;
-            if (f <= trPointDive.position.y)
+            if (_PlayerController.transform.position.y <= trPointDive.position.y)
             {
                 HideResetRawTask();
                 animCurrentPlayer.SetInteger("Kulbits", -2);

@@ -625,7 +625,7 @@ public class Scene12 : MonoBehaviour
                         {
                             if (hit && hit.transform.GetComponent<DragGame_Parent>())
                             {
-                                if (currentOrder.currentTargetIngredientType.ToString() == this.hit.name.ToString())
+                                if (currentOrder.currentTargetIngredientType.ToString() == this.hit.name)
                                 {
                                     if (goDuplicate.GetComponent<DragGame_Child>().currentCoroutine != null)
                                     {
@@ -681,7 +681,7 @@ public class Scene12 : MonoBehaviour
                     hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero).transform;
                     if (hit)
                     {
-                        if (hit.name.Contains(nameChild) && currentOrder.currentTargetIngredientType.ToString() == this.hit.name.ToString())
+                        if (hit.name.Contains(nameChild) && currentOrder.currentTargetIngredientType.ToString() == this.hit.name)
                         {
                             GameObject _t = null;
                             if (!hit.GetComponent<DragGame_Child>().busyBack)
