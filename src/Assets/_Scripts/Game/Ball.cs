@@ -12,18 +12,18 @@ namespace Assets._Scripts.Game
         public class TrackPoller
         {
             public List<SpriteRenderer> _allTrackList;
-            private readonly Queue<SpriteRenderer> _notUseTrackStack;
+            private readonly Queue<SpriteRenderer> _notUseTrackQueue;
             public Sprite _trackSprite;
 
             public TrackPoller(Sprite trackSprite)
             {
                 _trackSprite = trackSprite;
                 _allTrackList = new List<SpriteRenderer>();
-                _notUseTrackStack = new Queue<SpriteRenderer>();
+                _notUseTrackQueue = new Queue<SpriteRenderer>();
 
                 for (var i = 0; i < 30; i++)
                 {
-                    _notUseTrackStack.Enqueue(NewTrack());
+                    _notUseTrackQueue.Enqueue(NewTrack());
                 }
             }
 
@@ -41,9 +41,9 @@ namespace Assets._Scripts.Game
                 return sr;
             }
 
-            public void SetTeackInPos(Vector3 pos)
+            public void SetTrackInPos(Vector3 pos)
             {
-                var track = _notUseTrackStack.Count > 0 ? _notUseTrackStack.Dequeue() : null;
+                var track = _notUseTrackQueue.Count > 0 ? _notUseTrackQueue.Dequeue() : null;
                 if (!track)
                 {
                     track = NewTrack();
@@ -59,7 +59,7 @@ namespace Assets._Scripts.Game
                 foreach (var track in _allTrackList)
                 {
                     track.enabled = false;
-                    _notUseTrackStack.Enqueue(track);
+                    _notUseTrackQueue.Enqueue(track);
                 }
             }
         }
@@ -106,11 +106,11 @@ namespace Assets._Scripts.Game
             _shadowOffset = new Vector3(0,-1);
         }
         
-        public void Fall(Vector3 targetPos, TweenCallback onCmplite)
+        public void Fall(Vector3 targetPos, TweenCallback onComplete)
         {
             var startPos = transform.position;
             _sequence = transform.DOJump(targetPos, 1, 3, 1.2f, false)
-                .OnComplete(onCmplite)
+                .OnComplete(onComplete)
                 .OnUpdate(() =>
                 {
                     _shadow.transform.position = new Vector3(this.transform.position.x,
@@ -150,7 +150,7 @@ namespace Assets._Scripts.Game
             }
             
             
-            var speed = time / Speed;
+            var duration = time / Speed;
             _timeKof -= 0.001f;
             
             var rotateSequence =  DOTween.Sequence()
@@ -171,13 +171,13 @@ namespace Assets._Scripts.Game
                     targeTransform.DOJump(target.TargetPos.position, 2, 1, 0.5f, false)
                         .OnUpdate( () =>
                         {
-                            _tracker.SetTeackInPos(targeTransform.position);
+                            _tracker.SetTrackInPos(targeTransform.position);
                         }).SetEase(Ease.Linear);
                 }
             }
 
 
-            _sequence = transform.DOJump(target.TargetPos.position, 2, 1, speed, false);
+            _sequence = transform.DOJump(target.TargetPos.position, 2, 1, duration, false);
             var startPos = transform.position;
             _sequence.OnComplete(() =>
                     {

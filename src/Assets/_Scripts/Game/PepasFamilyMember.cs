@@ -75,7 +75,7 @@ namespace Assets._Scripts.Game
             HasBall = HoaxType == HoaxType.Infinity;
             // The passer is left out, so a pass never goes back to the member who threw it.
             var notCurrent = _familyMembers.Where(p => p != this).ToList();
-            var unSelect = notCurrent.Some();
+            var receiver = notCurrent.Some();
             IsHoax = false;
 
             // Count is static and shared, and BallToEnemy resets it. Under UnderFour, the third
@@ -93,8 +93,8 @@ namespace Assets._Scripts.Game
             }
             // The receiver needs IsHoax true, or Player.CatchBall would take the falling branch
             // when it catches.
-            unSelect.IsHoax = true;
-            ball.Flight(unSelect);
+            receiver.IsHoax = true;
+            ball.Flight(receiver);
         }
 
         /// <summary>

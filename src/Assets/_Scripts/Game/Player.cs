@@ -146,7 +146,7 @@ namespace Assets._Scripts.Game
             HoaxType = HoaxType.Nan;
 
             Player target;
-            IEnumerable<Player> enemys;
+            IEnumerable<Player> strikerTeam;
             // The cast assumes every non-dolphin player in the registry is a PepasFamilyMember; a
             // shot from a dolphin always carries Tracker.
             if (this is DolphinsFamilyMember)
@@ -159,7 +159,7 @@ namespace Assets._Scripts.Game
                 }
                 target = C_ElimnateRandom<PepasFamilyMember>.f_EliminatingRandom(_lastTargetPepas, noDolphinsList);
                 _lastTargetPepas = (PepasFamilyMember) target;
-                enemys = Players.Where(p => p is DolphinsFamilyMember);
+                strikerTeam = Players.Where(p => p is DolphinsFamilyMember);
                 Efects.Add(Ball.Efects.Tracker);
             }
             else
@@ -178,7 +178,7 @@ namespace Assets._Scripts.Game
 
                 target = C_ElimnateRandom<DolphinsFamilyMember>.f_EliminatingRandom(_lastTargetDelph, dolphinsList);
                 _lastTargetDelph = (DolphinsFamilyMember) target;
-                enemys = Players.Where(p => p is PepasFamilyMember);
+                strikerTeam = Players.Where(p => p is PepasFamilyMember);
             }
 
             // The target starts with IsHoax false. A family member sets it true in CatchBall only
@@ -193,11 +193,11 @@ namespace Assets._Scripts.Game
                 player._redyGo = false;
             }
 
-            // enemys holds the striker's own team, so the skills spent on this shot are reset; for
+            // Each member of the striker's own team has the skills spent on this shot reset; for
             // family members this also restarts their UI buttons.
-            foreach (var enemy in enemys)
+            foreach (var member in strikerTeam)
             {
-                enemy.ResetSkills();
+                member.ResetSkills();
             }
 
             // The tutorial appears at the target only while isFirsHit is set, and a stored

@@ -227,10 +227,10 @@ namespace Assets._Scripts.Game
             // Only non-family players are candidates, so every serve goes to the dolphin side.
             Feature.Invoke(0f, () =>
            {
-               var _ = Interface.Dolphins.Cast<Player>().ToList();
-               _.AddRange(Interface.PepasFamily.Cast<Player>().ToList());
+               var players = Interface.Dolphins.Cast<Player>().ToList();
+               players.AddRange(Interface.PepasFamily.Cast<Player>().ToList());
 
-               var target = _.Where(p => !(p is PepasFamilyMember)).Some();
+               var target = players.Where(p => !(p is PepasFamilyMember)).Some();
 
                Interface.Ball.Flight(target);
            });
