@@ -23,14 +23,13 @@ public class SceneValleyController : MonoBehaviour {
     {
         if (Input.GetKeyDown(KeyCode.F))
         {
-            Assets._Scripts.Game.Code.Score _score = Assets._Scripts.Game.VolleyballController.Instance.Score;
-            _score.FirstPlayer += 1;
+            Assets._Scripts.Game.VolleyballController.Instance.Score.FirstPlayer += 1;
         }
 
         if (!gameoverReached)
         {
-            if (Assets._Scripts.Game.VolleyballController.Instance.Score._firstPlayer >= 5
-                || Assets._Scripts.Game.VolleyballController.Instance.Score._secondPlayer >= 5)
+            if (Assets._Scripts.Game.VolleyballController.Instance.Score._firstPlayer >= Score.MaxScore
+                || Assets._Scripts.Game.VolleyballController.Instance.Score._secondPlayer >= Score.MaxScore)
             {
                 gameoverReached = true;
                 Assets._Scripts.Game.VolleyballController.Instance.DoGameOVER();

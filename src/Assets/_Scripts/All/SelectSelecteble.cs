@@ -14,7 +14,7 @@ namespace Assets._Scripts.All
 
         private float _clickTime;
 
-        private const float DeltaTime = 0.5f;
+        private const float DoubleClickInterval = 0.5f;
 
         public SelectSelecteble()
         {
@@ -43,12 +43,11 @@ namespace Assets._Scripts.All
 
                     _selectableItem = raycastHit.collider.gameObject.GetComponent<T>();
                     if (_selectableItem == null) return;
-                    if (_clickTime + DeltaTime >= Time.time)
+                    if (_clickTime + DoubleClickInterval >= Time.time)
                     {
                         if (_lastSelectItem == _selectableItem && OnDoubleClick != null)
                         {
-                            var t = typeof(T);
-                            var attributes = t.GetCustomAttributes(true);
+                            var attributes = typeof(T).GetCustomAttributes(true);
                             if (attributes.OfType<SelectableAttribute>().Any())
                             {
                                 OnDoubleClick(_selectableItem);

@@ -36,7 +36,7 @@ namespace Assets._Scripts.Game.Code
             }
         }
 
-        private const short MaxScore = 5;
+        public const short MaxScore = 5;
 
         public bool IsWin()
         {
