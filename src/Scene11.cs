@@ -16,7 +16,7 @@ public class Scene11 : MonoBehaviour
     private GameObject fig4;
     private ParticleSystem psSplash2;
     private ParticleSystem psSmoke;
-    private ParticleSystem goDragSplash;
+    private ParticleSystem psDragSplash;
     private GameObject goHills;
 
     private int[] randomRaw;
@@ -35,9 +35,9 @@ public class Scene11 : MonoBehaviour
         psSplash2 = (ParticleSystem)Helpers.Find("Splash2", typeof(ParticleSystem));
         psSmoke = (ParticleSystem)Helpers.Find("psSmoke", typeof(ParticleSystem));
         goHills = Helpers.Find("Hills");
-        goDragSplash = Helpers.Find("Splash_Drag").GetComponent<ParticleSystem>();
+        psDragSplash = Helpers.Find("Splash_Drag").GetComponent<ParticleSystem>();
         fig4 = Helpers.Find("fig4");
-        goDragSplash.enableEmission = false;
+        psDragSplash.enableEmission = false;
         
         System.Random random = new System.Random();
         randomRaw = Enumerable.Range(0, masFigures.Length).OrderBy(n => random.Next()).ToArray();
@@ -52,13 +52,13 @@ public class Scene11 : MonoBehaviour
     void Update()
     {
         if(Input.GetMouseButton(0)) {
-            goDragSplash.enableEmission = true;
-            goDragSplash.transform.position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            psDragSplash.enableEmission = true;
+            psDragSplash.transform.position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             SFX.PlayLoop("Делает замок из песка", 1f);
         }
         
         if (Input.GetMouseButtonUp(0)){
-            goDragSplash.enableEmission = false;
+            psDragSplash.enableEmission = false;
             RunHelper();
             SFX.StopLoop("Делает замок из песка");
         }
