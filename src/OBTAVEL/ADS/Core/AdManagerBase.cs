@@ -20,7 +20,7 @@ namespace OBTAVEL.ADS.Core
         public sealed class StatusListener : IBannerListener, IInterstitialListener, IRewardedListener, IAdStatus
         {
             public int index;
-            public AdStatus type = AdStatus.None;
+            public AdStatus state = AdStatus.None;
             public string error;
             public float status_time_stamp;
             private float last_request_time_stamp;
@@ -31,7 +31,7 @@ namespace OBTAVEL.ADS.Core
             {
                 get
                 {
-                    return type;
+                    return state;
                 }
             }
 
@@ -55,15 +55,15 @@ namespace OBTAVEL.ADS.Core
 
                 if (status_time_stamp != 0 && status_time_stamp < curr_time)
                 {
-                    if (type == AdStatus.Loading)
+                    if (state == AdStatus.Loading)
                     {
-                        type = AdStatus.DelayFiledToLoad;
+                        state = AdStatus.DelayFiledToLoad;
                         error = "Request timeout";
                         status_time_stamp = Time.time + request_interval;
                     }
                     else
                     {
-                        type = AdStatus.Idle;
+                        state = AdStatus.Idle;
                         error = null;
                         status_time_stamp = 0;
                         update = true;
@@ -82,7 +82,7 @@ namespace OBTAVEL.ADS.Core
             public void SetLoadingState()
             {
                 last_request_time_stamp = Time.time;
-                type = AdStatus.Loading;
+                state = AdStatus.Loading;
                 error = null;
                 status_time_stamp = last_request_time_stamp + (request_interval * 0.5f);
                 AdsInterop.SetStatus(manager.type, GetIdentifier(), false);
@@ -90,7 +90,7 @@ namespace OBTAVEL.ADS.Core
 
             public void CancelLoadingState()
             {
-                type = AdStatus.Idle;
+                state = AdStatus.Idle;
                 error = null;
                 status_time_stamp = 0;
                 last_request_time_stamp = 0;
@@ -103,7 +103,7 @@ namespace OBTAVEL.ADS.Core
             /// </summary>
             public void SetErrorState(float delay = 0)
             {
-                type = AdStatus.FiledToLoad;
+                state = AdStatus.FiledToLoad;
                 if (delay == 0)
                 {
                     delay = request_interval;
@@ -120,36 +120,36 @@ namespace OBTAVEL.ADS.Core
             /// </summary>
             public void ToggleIgnoreMode()
             {
-                if (type == AdStatus.NotEnabled || type == AdStatus.FreeCapping)
+                if (state == AdStatus.NotEnabled || state == AdStatus.FreeCapping)
                 {
                     return;
                 }
 
-                var manager_status = manager[index].state;
+                var provider_state = manager[index].state;
 
-                if (manager_status != AdStatus.FiledToLoad && manager_status != AdStatus.DelayFiledToLoad)
+                if (provider_state != AdStatus.FiledToLoad && provider_state != AdStatus.DelayFiledToLoad)
                 {
-                    switch (type)
+                    switch (state)
                     {
                         case AdStatus.None:
                             status_time_stamp = float.MaxValue;
-                            type = AdStatus.Paused;
+                            state = AdStatus.Paused;
                             break;
 
                         case AdStatus.Paused:
                             status_time_stamp = 0;
                             error = null;
-                            type = AdStatus.None;
+                            state = AdStatus.None;
                             break;
 
                         case AdStatus.Ignore:
                             status_time_stamp = 0;
                             error = null;
-                            type = AdStatus.Idle;
+                            state = AdStatus.Idle;
                             break;
 
                         default:
-                            type = AdStatus.Ignore;
+                            state = AdStatus.Ignore;
                             status_time_stamp = float.MaxValue;
                             error = "Ignored";
                             break;
@@ -172,7 +172,7 @@ namespace OBTAVEL.ADS.Core
             private void OnLoadedMainThread()
             {
                 error = null;
-                type = AdStatus.Idle;
+                state = AdStatus.Idle;
                 status_time_stamp = 0;
                 if (last_request_time_stamp != 0)
                 {
@@ -227,7 +227,7 @@ namespace OBTAVEL.ADS.Core
                 {
                     this.error = error;
                     status_time_stamp = float.MaxValue;
-                    type = AdStatus.FiledToLoad;
+                    state = AdStatus.FiledToLoad;
                     last_request_time_stamp = 0;
                 }
                 NextFrameCall.Add(OnFailedToLoadMainThread);
@@ -268,9 +268,7 @@ namespace OBTAVEL.ADS.Core
 
             public string GetMediationName()
             {
-                string mediation = null;
-                mediation = manager[index].GetMediationName(manager.type);
-                return mediation;
+                return manager[index].GetMediationName(manager.type);
             }
 
             public string GetError()
@@ -280,7 +278,7 @@ namespace OBTAVEL.ADS.Core
 
             public string GetStatusName()
             {
-                return type.ToString();
+                return state.ToString();
             }
 
             public string GetIdentifier()
@@ -290,9 +288,7 @@ namespace OBTAVEL.ADS.Core
 
             public bool IsReady()
             {
-                bool is_ready = false;
-                is_ready = type != AdStatus.NotEnabled && manager[index].IsAdReady(manager.type);
-                return is_ready;
+                return state != AdStatus.NotEnabled && manager[index].IsAdReady(manager.type);
             }
         }
 
@@ -367,7 +363,7 @@ namespace OBTAVEL.ADS.Core
             listener.SetManager(this, index);
             if (!providers[index].TrySetListener(type, listener))
             {
-                listener.type = AdStatus.NotEnabled;
+                listener.state = AdStatus.NotEnabled;
             }
             status[index] = listener;
         }
@@ -413,7 +409,7 @@ namespace OBTAVEL.ADS.Core
 
         private void SafeDisposeAd(int index)
         {
-            if (status[index] == null || status[index].type == AdStatus.NotEnabled)
+            if (status[index] == null || status[index].state == AdStatus.NotEnabled)
             {
                 return;
             }
@@ -452,11 +448,11 @@ namespace OBTAVEL.ADS.Core
                 {
                     continue;
                 }
-                if (listener.type == AdStatus.Loading)
+                if (listener.state == AdStatus.Loading)
                 {
                     calls++;
                 }
-                else if (listener.type == AdStatus.None || listener.type == AdStatus.Idle)
+                else if (listener.state == AdStatus.None || listener.state == AdStatus.Idle)
                 {
                     if (listener.IsReady())
                     {
@@ -534,7 +530,7 @@ namespace OBTAVEL.ADS.Core
             bool isReady = false;
             for (var i = 0; i < status.Length && !isReady; i++)
             {
-                isReady = status[i] != null && status[i].type != AdStatus.Ignore && status[i].IsReady();
+                isReady = status[i] != null && status[i].state != AdStatus.Ignore && status[i].IsReady();
             }
             return isReady;
         }
@@ -547,7 +543,7 @@ namespace OBTAVEL.ADS.Core
         {
             for (var i = 0; i < status.Length; i++)
             {
-                if (status[i] != null && status[i].type != AdStatus.Ignore && status[i].IsReady())
+                if (status[i] != null && status[i].state != AdStatus.Ignore && status[i].IsReady())
                 {
                     active_index = i;
                     last_mediation_name = status[i].GetMediationName();

@@ -85,7 +85,7 @@ namespace OBTAVEL.ADS.Core {
         private void UpdateVisible() {
             int show_index = -1;
             for (var i = 0; this.visible && i < status.Length; i++) {
-                if (status[i] != null && status[i].type != AdStatus.Ignore && status[i].IsReady()) {
+                if (status[i] != null && status[i].state != AdStatus.Ignore && status[i].IsReady()) {
                     show_index = i;
                     break;
                 }
@@ -123,7 +123,7 @@ namespace OBTAVEL.ADS.Core {
                 AdsInterop.banner_size = this.size;
             }
             for (var i = 0; i < status.Length; i++) {
-                if (status[i] != null && status[i].type == AdStatus.Idle && status[i].IsReady()) {
+                if (status[i] != null && status[i].state == AdStatus.Idle && status[i].IsReady()) {
                     status[i].SetLoadingState();
                     if (!providers[i].RequestAd(AdType.Banner, position_changed, size_changed)) {
                         status[i].SetErrorState();
