@@ -49,7 +49,7 @@ namespace OBTAVEL.ADS.Core {
         }
 
         protected override float GetMinimumRequestInterval() {
-            return 15f;
+            return AdsManager.minumum_request_interval;
         }
 
         public override AdPosition GetPosition() {

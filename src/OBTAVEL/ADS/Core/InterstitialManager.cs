@@ -5,7 +5,7 @@ namespace OBTAVEL.ADS.Core {
         }
 
         protected override float GetMinimumRequestInterval() {
-            return 15f;
+            return AdsManager.minumum_request_interval;
         }
 
         protected override void OnShown(StatusListener handler) {
