@@ -25,14 +25,14 @@ namespace OBTAVEL.ADS.Core {
             AddUniqueProviders(this.Banner, ref providers);
             AddUniqueProviders(this.Interstitial, ref providers);
             AddUniqueProviders(this.Rewarded, ref providers);
-            MediationInfo obtavelHigh = MediationInfo.CreateOBTAVELTargetLow();
-            providers.Add(obtavelHigh);
+            MediationInfo obtavelLow = MediationInfo.CreateOBTAVELTargetLow();
+            providers.Add(obtavelLow);
             data.providers = new MediationInfo[providers.Count];
             providers.CopyTo(data.providers);
 
             int obtavel_index = -1;
             for (int i = data.providers.Length - 1; i >= 0; i--) {
-                if (obtavelHigh.Equals(data.providers[i])) {
+                if (obtavelLow.Equals(data.providers[i])) {
                     obtavel_index = i;
                     break;
                 }
@@ -287,8 +287,8 @@ namespace OBTAVEL.ADS.Core {
             if (providers == null || providers.Length == 0) {
                 providers = data.providers;
             } else if (data.providers != null && data.providers.Length > 0) {
-                MediationInfo obtavelHigh = MediationInfo.CreateOBTAVELTargetLow();
-                bool containlOBTAVEL = false;
+                MediationInfo obtavelLow = MediationInfo.CreateOBTAVELTargetLow();
+                bool containsOBTAVEL = false;
                 for (int i = 0; i < providers.Length; i++) {
                     MediationInfo pr = providers[i];
                     if (string.IsNullOrEmpty(pr.settings)) {
@@ -298,26 +298,26 @@ namespace OBTAVEL.ADS.Core {
                             }
                         }
                     }
-                    if (!containlOBTAVEL && pr.Equals(obtavelHigh)) {
-                        containlOBTAVEL = true;
+                    if (!containsOBTAVEL && pr.Equals(obtavelLow)) {
+                        containsOBTAVEL = true;
                     }
                 }
-                if (!containlOBTAVEL) {
-                    this.providers = Utils.CopyAndAddToEnd(this.providers, obtavelHigh);
+                if (!containsOBTAVEL) {
+                    this.providers = Utils.CopyAndAddToEnd(this.providers, obtavelLow);
                 }
                 if (data.Banner == null || data.Banner.Length == 0) {
                     Banner = new int[0];
-                } else if (!containlOBTAVEL) {
+                } else if (!containsOBTAVEL) {
                     Banner = Utils.CopyAndAddToEnd<int>(Banner, providers.Length - 1);
                 }
                 if (data.Interstitial == null || data.Interstitial.Length == 0) {
                     Interstitial = new int[0];
-                } else if (!containlOBTAVEL) {
+                } else if (!containsOBTAVEL) {
                     Interstitial = Utils.CopyAndAddToEnd<int>(Interstitial, providers.Length - 1);
                 }
                 if (data.Rewarded == null || data.Rewarded.Length == 0) {
                     Rewarded = new int[0];
-                } else if (!containlOBTAVEL) {
+                } else if (!containsOBTAVEL) {
                     Rewarded = Utils.CopyAndAddToEnd<int>(Rewarded, providers.Length - 1);
                 }
             }
@@ -361,33 +361,33 @@ namespace OBTAVEL.ADS.Core {
                 new MediationInfo(AdNetwork.AdmobRewarded, "") };
 
             Mediation.Common.GoogleBaseProvider.GoogleAdsParams[] param = new Mediation.Common.GoogleBaseProvider.GoogleAdsParams[4];
-            int ii = 0;
+            int provider_count = 0;
             for (int i = 0; i < s.Length; i++) {
                 string key = s[i].param;
                 Mediation.Common.GoogleBaseProvider.GoogleAdsParams ga;
                 if (key.Contains("HIGHGAD")) {
                     if (param[0] == null) {
                         param[0] = new Mediation.Common.GoogleBaseProvider.GoogleAdsParams();
-                        ii++;
+                        provider_count++;
                     }
                     ga = param[0];
                 } else if (key.Contains("MIDGAD")) {
                     if (param[1] == null) {
                         param[1] = new Mediation.Common.GoogleBaseProvider.GoogleAdsParams();
-                        ii++;
+                        provider_count++;
                     }
                     ga = param[1];
                 } else if (key.Contains("REWARDED")) {
                     if (param[3] == null) {
                         param[3] = new Mediation.Common.GoogleBaseProvider.GoogleAdsParams();
-                        ii++;
+                        provider_count++;
                     }
                     param[3].reward_AdUnit = s[i].value;
                     continue;
                 } else {
                     if (param[2] == null) {
                         param[2] = new Mediation.Common.GoogleBaseProvider.GoogleAdsParams();
-                        ii++;
+                        provider_count++;
                     }
                     ga = param[2];
                 }
@@ -397,7 +397,7 @@ namespace OBTAVEL.ADS.Core {
                     ga.banner_AdUnit = s[i].value;
                 }
             }
-            this.providers = new MediationInfo[ii];
+            this.providers = new MediationInfo[provider_count];
             List<int> banner = new List<int>(4);
             List<int> inter = new List<int>(4);
             List<int> reward = new List<int>();
