@@ -145,8 +145,6 @@ namespace OBTAVEL.ADS.Core.Mediation
 			
 			private bool ConvertAdSize(AdSize size, ref int w, ref int h)
 			{
-				bool error = false;
-
 				if (size != null)
 				{
 					w = size.w;
@@ -154,7 +152,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 					return true;
 				}
 
-				return error;
+				return false;
 			}
 
 			private static InMobiAdPosition ConvertAdPosition(AdPosition pos)
@@ -190,11 +188,11 @@ namespace OBTAVEL.ADS.Core.Mediation
 			}
 		}
 		
-		private abstract class FullSCreenAgent : InMobiAgent, IInterstitialAgent
+		private abstract class FullScreenAgent : InMobiAgent, IInterstitialAgent
 		{
 			private bool is_showing;
 			
-			public FullSCreenAgent(string placement, IInterstitialListener listener) : base(placement, listener) { }
+			public FullScreenAgent(string placement, IInterstitialListener listener) : base(placement, listener) { }
 			
 			
 			public virtual void AdClosed()
@@ -240,7 +238,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 			}
 		}
 		
-		private class InterstitialAgent : FullSCreenAgent
+		private class InterstitialAgent : FullScreenAgent
 		{
 			InterstitialAd interstitialAd;
 			public InterstitialAgent(string placement, IInterstitialListener listener) : base(placement, listener) { }
@@ -280,7 +278,7 @@ namespace OBTAVEL.ADS.Core.Mediation
 			}
 		}
 		
-		private class RewardedAgent : FullSCreenAgent ,IRewardedAgent
+		private class RewardedAgent : FullScreenAgent ,IRewardedAgent
 		{			
 			RewardedVideoAd rewardedVideoAd;
 

@@ -94,8 +94,8 @@ namespace OBTAVEL.ADS.Core.Mediation {
                     try {
                         myTargetView.Dispose();
                     }
-                    catch (Exception sub) {
-                        OBTAVEL.Utils.LogException(sub, "@ Ads Error @ MyTarget");
+                    catch (Exception ex) {
+                        OBTAVEL.Utils.LogException(ex, "@ Ads Error @ MyTarget");
                     }
                     myTargetView = null;
                 }
