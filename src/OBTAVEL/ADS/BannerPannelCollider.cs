@@ -58,7 +58,7 @@ namespace OBTAVEL.ADS
 
                 // The half size is taken before the margin is added, so the offset uses the
                 // banner's own size.
-                var senterOffset = scale * 0.5f;
+                var centerOffset = scale * 0.5f;
                 scale.x += scale.y * margin;
                 scale.y = scale.y + scale.y * margin;
 
@@ -68,10 +68,10 @@ namespace OBTAVEL.ADS
                 // gives 0 and 1 gives -1. For example, BottomCenter (0.5,0) yields an offset of
                 // (0, half height), centring the box just above the bottom edge.
                 anchor *= -2;
-                senterOffset.x *= anchor.x + 1;
-                senterOffset.y *= anchor.y + 1;
+                centerOffset.x *= anchor.x + 1;
+                centerOffset.y *= anchor.y + 1;
 
-                collider2d.offset = senterOffset;
+                collider2d.offset = centerOffset;
 
                 transform.position = pos;
             }
