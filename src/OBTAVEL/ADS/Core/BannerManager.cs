@@ -21,11 +21,11 @@ namespace OBTAVEL.ADS.Core {
             }
             if (source == null) {
                 try {
-                    System.Type tBannerScriptType = System.Type.GetType("OBTAVEL.ADS.Core.SmallBannerAdLifecycle", true);
-                    var scriptComponent = System.Activator.CreateInstance(tBannerScriptType);
-                    if (scriptComponent != null) {
-                        size = (AdSize)tBannerScriptType.GetMethod("GetSize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Invoke(scriptComponent, null);
-                        position = (AdPosition)tBannerScriptType.GetMethod("GetPosition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Invoke(scriptComponent, null);
+                    System.Type lifecycle_type = System.Type.GetType("OBTAVEL.ADS.Core.SmallBannerAdLifecycle", true);
+                    var lifecycle = System.Activator.CreateInstance(lifecycle_type);
+                    if (lifecycle != null) {
+                        size = (AdSize)lifecycle_type.GetMethod("GetSize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Invoke(lifecycle, null);
+                        position = (AdPosition)lifecycle_type.GetMethod("GetPosition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Invoke(lifecycle, null);
                     }
                 } catch (System.Exception ex) {
                     AdsManager.LogWarning("SmallBannerLifecycle not found" + "\n" + ex.Message);
