@@ -21,11 +21,11 @@ namespace OBTAVEL.ADS.Core {
             }
             if (source == null) {
                 try {
-                    System.Type tBannerScriptType = System.Type.GetType("OBTAVEL.ADS.Core.SmallBannerAdLifecycle", true);
-                    var scriptComponent = System.Activator.CreateInstance(tBannerScriptType);
-                    if (scriptComponent != null) {
-                        size = (AdSize)tBannerScriptType.GetMethod("GetSize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Invoke(scriptComponent, null);
-                        position = (AdPosition)tBannerScriptType.GetMethod("GetPosition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Invoke(scriptComponent, null);
+                    System.Type lifecycle_type = System.Type.GetType("OBTAVEL.ADS.Core.SmallBannerAdLifecycle", true);
+                    var lifecycle = System.Activator.CreateInstance(lifecycle_type);
+                    if (lifecycle != null) {
+                        size = (AdSize)lifecycle_type.GetMethod("GetSize", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Invoke(lifecycle, null);
+                        position = (AdPosition)lifecycle_type.GetMethod("GetPosition", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public).Invoke(lifecycle, null);
                     }
                 } catch (System.Exception ex) {
                     AdsManager.LogWarning("SmallBannerLifecycle not found" + "\n" + ex.Message);
@@ -49,7 +49,7 @@ namespace OBTAVEL.ADS.Core {
         }
 
         protected override float GetMinimumRequestInterval() {
-            return 15f;
+            return AdsManager.minumum_request_interval;
         }
 
         public override AdPosition GetPosition() {
@@ -85,7 +85,7 @@ namespace OBTAVEL.ADS.Core {
         private void UpdateVisible() {
             int show_index = -1;
             for (var i = 0; this.visible && i < status.Length; i++) {
-                if (status[i] != null && status[i].type != AdStatus.Ignore && status[i].IsReady()) {
+                if (status[i] != null && status[i].state != AdStatus.Ignore && status[i].IsReady()) {
                     show_index = i;
                     break;
                 }
@@ -123,7 +123,7 @@ namespace OBTAVEL.ADS.Core {
                 AdsInterop.banner_size = this.size;
             }
             for (var i = 0; i < status.Length; i++) {
-                if (status[i] != null && status[i].type == AdStatus.Idle && status[i].IsReady()) {
+                if (status[i] != null && status[i].state == AdStatus.Idle && status[i].IsReady()) {
                     status[i].SetLoadingState();
                     if (!providers[i].RequestAd(AdType.Banner, position_changed, size_changed)) {
                         status[i].SetErrorState();
