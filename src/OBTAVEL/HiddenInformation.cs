@@ -313,7 +313,7 @@ namespace OBTAVEL
 				new NativeNotifications.Builder ("Test Title", "Test message")
 						.DelaySeconds (10)
 							.OpenIntent ("NotificationPushAds")
-								.StyleType ((int)OBTAVELSettings.settings.popul_notify_style)
+								.StyleType (OBTAVELSettings.settings.popul_notify_style)
 									.Background (OBTAVELSettings.settings.popul_notify_background_res)
 										.Build ();
 				Application.Quit ();

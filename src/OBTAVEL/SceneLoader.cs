@@ -84,13 +84,13 @@ namespace OBTAVEL
             return SimulateTransition(on_screen_obscured, on_end, override_duration);
         }
 
-        public static void OverrideBannerSettings(bool? visible = null, AdPosition pos = (AdPosition)9, AdSize size = null)
+        public static void OverrideBannerSettings(bool? visible = null, AdPosition pos = AdPosition.None, AdSize size = null)
         {
             if (ManagerGoogle.small_banner_lifecycle != null)
                 ManagerGoogle.small_banner_lifecycle.OverrideSettings(visible, pos, size);
         }
 
-        public static void OverrideNativeSettings(bool? visible = null, AdPosition pos = (AdPosition)9, AdSize size = null)
+        public static void OverrideNativeSettings(bool? visible = null, AdPosition pos = AdPosition.None, AdSize size = null)
         {
             if (ManagerGoogle.native_banner_lifecycle != null)
                 ManagerGoogle.native_banner_lifecycle.OverrideSettings(visible, pos, size);

@@ -9,8 +9,7 @@ namespace OBTAVEL.Localization
         public static void Init()
         {
             AwakeStatic.Done(typeof(InitLocalization));
-            LocalizationStorage st = new LocalizationResources();
-            LocalizationManager.Initialize(st);
+            LocalizationManager.Initialize(new LocalizationResources());
         }
 
     }
