@@ -10,10 +10,10 @@ namespace OBTAVEL
 	{
 		const float tween_time = 0.3f;
 
-		protected virtual void ShowPannel(bool param, bool use_tween = true)
+		protected virtual void ShowPannel(bool show, bool use_tween = true)
 		{
 			transform.DOKill();
-			float scale = param ? 1f : 0f;
+			float scale = show ? 1f : 0f;
 			if (use_tween)
 				transform.DOScale(scale, tween_time);
 			else

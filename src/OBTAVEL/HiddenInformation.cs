@@ -261,7 +261,7 @@ namespace OBTAVEL
 				AddObject("Last rewarded Info", mainContentTran, out lastRewardedInfoTran, new Vector4(0f,1f,1f,1f), new Rect(0f,-contentHeight, 0f, 32), 0.5f, 1f);
 				
 				lastRewardedInfo = AddText (lastRewardedInfoTran, new Vector2(0.25f,0f), Vector2.one);
-				OnRewardedrResult("Unknown");
+				OnRewardedResult("Unknown");
 				contentHeight += 32;
 
 				var tempBuilder = new StringBuilder ();
@@ -367,18 +367,18 @@ namespace OBTAVEL
 
 			void OnRewardedSuccses ()
 			{
-				OnRewardedrResult ("Success");
+				OnRewardedResult ("Success");
 			}
 
 			void OnRewardedFail ()
 			{
-				OnRewardedrResult ("Fail");
+				OnRewardedResult ("Fail");
 			}
 
-			void OnRewardedrResult (string valid)
+			void OnRewardedResult (string result)
 			{
 				StringBuilder stringBuilder = new StringBuilder ("Last Rewarded: ");
-				stringBuilder.Append (valid);
+				stringBuilder.Append (result);
 
 				string adUnitID = null, mediationName = null;
 				if (AdsInterop.manager != null)

@@ -12,16 +12,16 @@ namespace OBTAVEL.PopularNotify
 
         public HomeAdsOffer()
         {
-            var shwo_ads_after = new HashSet<string>();
-            shwo_ads_after.Add(Scenes.Scene12);//量子核爆页面(游戏结束页面)
-            home_ads_after_end = shwo_ads_after;
+            var show_ads_after = new HashSet<string>();
+            show_ads_after.Add(Scenes.Scene12);//量子核爆页面(游戏结束页面)
+            home_ads_after_end = show_ads_after;
         }
 
         public HomeAdsOffer(bool is_force_show)
         {
-            var shwo_ads_after = new HashSet<string>();
-            shwo_ads_after.Add(Scenes.Scene12);//量子核爆页面(游戏结束页面)
-            home_ads_after_end = shwo_ads_after;
+            var show_ads_after = new HashSet<string>();
+            show_ads_after.Add(Scenes.Scene12);//量子核爆页面(游戏结束页面)
+            home_ads_after_end = show_ads_after;
         }
 
         static public void ForceShowNextScene()

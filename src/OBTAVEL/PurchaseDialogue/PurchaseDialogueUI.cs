@@ -38,10 +38,10 @@ namespace OBTAVEL.PurchaseDialogue
         /// <summary>
         /// Shows the pannel.
         /// </summary>
-        /// <param name="param">If set to <c>true</c> parameter.</param>
-        protected override void ShowPannel(bool param, bool use_tween = true)
+        /// <param name="show">If set to <c>true</c> shown, else hidden.</param>
+        protected override void ShowPannel(bool show, bool use_tween = true)
         {
-            if(param)
+            if(show)
             {
                 PurchaseMeCloseButton.OnPurchaseClosed += CloseDialogue;
                 PurchaseMeBuyButton.OnPurchaseProceed += Purchase;
@@ -53,7 +53,7 @@ namespace OBTAVEL.PurchaseDialogue
                 BillingManagerBase.OnPurchaseSucceded -= OnPurchaseSucceded;
             }
 
-            base.ShowPannel(param, use_tween);
+            base.ShowPannel(show, use_tween);
         }
     }
 }

@@ -5,7 +5,7 @@ namespace OBTAVEL.SceneManagement
 	[InitializeSceneOffer]
 	public class SleeplessSceneOffer : SleeplessSceneBaseOffer
 	{
-		readonly HashSet<string> slepless_scenes;
+		readonly HashSet<string> sleepless_scenes;
 
 		public SleeplessSceneOffer() : base()
 		{
@@ -21,12 +21,12 @@ namespace OBTAVEL.SceneManagement
 			_set.Add(Scenes.Scene11);
 			_set.Add(Scenes.Scene10);
 
-			slepless_scenes = _set;
+			sleepless_scenes = _set;
 		}
 
 		public override HashSet<string> ScenesList()
 		{
-			return slepless_scenes;
+			return sleepless_scenes;
 		}
 	}
 }
