@@ -135,8 +135,7 @@ public class Ersansan
     {
         get
         {
-            int limitTime = 60;
-            return limitTime;
+            return 60;
         }
     }
 
@@ -144,8 +143,7 @@ public class Ersansan
     {
         get
         {
-            int limitTime = 90;
-            return limitTime;
+            return 90;
         }
     }
 

@@ -61,8 +61,7 @@ public class LoadingVideoAdsProcess : MonoBehaviour
 	{
 		if(_isFail)
 		{
-			string f_1 = isCn ? "视频加载失败!!" : "Video Loading Fail !!";
-			loading_result.GetComponent<Text>().text = f_1;
+			loading_result.GetComponent<Text>().text = isCn ? "视频加载失败!!" : "Video Loading Fail !!";
 		}
 		
 		//1秒后关掉加载界面

@@ -33,8 +33,7 @@ public class MengGongChang
     {
         get
         {
-            int limitTime = 30;
-            return limitTime;
+            return 30;
         }
     }
 
