@@ -196,13 +196,13 @@ namespace RateMePlugin
 		{
 			if (rate_me_panel == null)
 			{
-				GameObject dialog_prefab = Resources.Load<GameObject>("RateMeModuleRes/RateMeCanvas") as GameObject;
+				GameObject dialog_prefab = Resources.Load<GameObject>("RateMeModuleRes/RateMeCanvas");
 				if (dialog_prefab)
 				{
 					// The prefab is deactivated before cloning, so the instance starts hidden
 					// until ActivatePanel shows it.
 					dialog_prefab.SetActive(false);
-					rate_me_panel = GameObject.Instantiate(dialog_prefab) as GameObject;
+					rate_me_panel = GameObject.Instantiate(dialog_prefab);
 					// The one instance survives scene loads, so the null check above loads it only
 					// once.
 					GameObject.DontDestroyOnLoad(rate_me_panel);

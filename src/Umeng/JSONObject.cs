@@ -177,8 +177,8 @@ namespace Umeng {
 		{
 			// Tag byte 2 comes first, then the count, then each key followed by its child, and a
 			// reader must consume them in that order.
-			aWriter.Write((byte)2);
-			aWriter.Write((int)m_Dict.Count);
+			aWriter.Write((byte)JSONNodeType.Object);
+			aWriter.Write(m_Dict.Count);
 			foreach(string K in m_Dict.Keys)
 			{
 				aWriter.Write(K);

@@ -34,7 +34,7 @@ namespace Telbevex.CameraUtilities
 
         public void reset()
         {
-            lastPos = (Vector2)GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
+            lastPos = GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
         }
     }
 }
