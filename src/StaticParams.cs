@@ -30,8 +30,7 @@ public class StaticParams : MonoBehaviour
 		}
 		get
 		{
-			var AudioGroup = AudioController.GetGroup(StreamGroup.FX);
-			return !AudioGroup.IsMuted();
+			return !AudioController.GetGroup(StreamGroup.FX).IsMuted();
 		}
 	}
 
@@ -165,9 +164,8 @@ public class StaticParams : MonoBehaviour
 		GameObject go = Helpers.Find("AutoFade");
 		go.SetActive(true);
 		Image sr = go.GetComponent<Image>();
-		byte aaaa = 255;
 
-		sr.color = new Color32((byte)(sr.color.r * 255f), (byte)(sr.color.g * 255f), (byte)(sr.color.b * 255f), aaaa);
+		sr.color = new Color32((byte)(sr.color.r * 255f), (byte)(sr.color.g * 255f), (byte)(sr.color.b * 255f), 255);
 
 		float _a = 255f;
 		do
@@ -310,7 +308,7 @@ public class StaticParams : MonoBehaviour
 		if (!Obj)
 			Obj = Helpers.Find(_ObjName);
 
-		if ((bool)Obj)
+		if (Obj)
 		{
 			SpriteRenderer[] SRArray = Obj.GetComponentsInChildren<SpriteRenderer>(true);
 
@@ -322,7 +320,7 @@ public class StaticParams : MonoBehaviour
 	public static void SetLayer(Transform _Obj, string _LayerName)
 	{
 
-		if ((bool)_Obj)
+		if (_Obj)
 		{
 			SpriteRenderer[] SRArray = _Obj.GetComponentsInChildren<SpriteRenderer>(true);
 
@@ -343,7 +341,7 @@ public class StaticParams : MonoBehaviour
 		if (!Obj)
 			Obj = Helpers.Find(_ObjName);
 
-		if ((bool)Obj)
+		if (Obj)
 		{
 			SpriteRenderer[] SRArray = Obj.GetComponentsInChildren<SpriteRenderer>(true);
 
@@ -355,7 +353,7 @@ public class StaticParams : MonoBehaviour
 	public static void SetOrderInLayer(Transform _Obj, int _sortingorder)
 	{
 
-		if ((bool)_Obj)
+		if (_Obj)
 		{
 			SpriteRenderer[] SRArray = _Obj.GetComponentsInChildren<SpriteRenderer>(true);
 
