@@ -232,8 +232,8 @@ public class Scene2 : DragGame
     private void SpawnMoney(DragGame_Child _oldMoney)
     {
         GameObject go = Resources.Load<GameObject>("Scene2/" + _oldMoney.name);
-        GameObject MORE_Branch =
+        GameObject newMoney =
             GameObject.Instantiate(go, _oldMoney.defaultPosition, Quaternion.identity);
-        MORE_Branch.name = go.name;
+        newMoney.name = go.name;
     }
 }

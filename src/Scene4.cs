@@ -10,7 +10,7 @@ public class Scene4 : DragGame
     private GameObject puzzle1;
     private GameObject puzzle2;
 
-    bool controlIsHard, bookAnimPlaying;
+    bool controlIsHard, bookAnimEnded;
 
     private void Awake()
     {
@@ -97,7 +97,7 @@ public class Scene4 : DragGame
 
     void OnAnim(bool _is)
     {
-        bookAnimPlaying = true;
+        bookAnimEnded = true;
     }
 
     IEnumerator Process()
@@ -106,13 +106,13 @@ public class Scene4 : DragGame
 
         yield return new WaitForSeconds(1.2f);
 
-        while (!bookAnimPlaying)
+        while (!bookAnimEnded)
         {
             yield return new WaitForEndOfFrame();
         }
 
         puzzle1.SetActive(true);
-        bookAnimPlaying = false;
+        bookAnimEnded = false;
 
         while (pepaController.TalkDelayed("hp-10"))
         {
@@ -145,12 +145,12 @@ public class Scene4 : DragGame
         }
 
         GameObject.Find("Book").GetComponent<Animator>().Play("book_puzzle_2");
-        while (!bookAnimPlaying)
+        while (!bookAnimEnded)
         {
             yield return new WaitForEndOfFrame();
         }
         puzzle2.SetActive(true);
-        bookAnimPlaying = false;
+        bookAnimEnded = false;
 
         OverrideLevelParams(6, false, string.Empty, pepaController);
         StartGame();

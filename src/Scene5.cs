@@ -63,18 +63,18 @@ public class Scene5 : MonoBehaviour
         System.Random rand = new System.Random();
 
         //Шаффл скена
-        int[] doorsOrder = Enumerable.Range(0, list_Scene5_PodnosParams.Count).OrderBy(n => rand.Next()).ToArray();
+        int[] thingsOrder = Enumerable.Range(0, list_Scene5_PodnosParams.Count).OrderBy(n => rand.Next()).ToArray();
 
 
-        Scene5_Door[] scenes = FindObjectsOfType<Scene5_Door>();
+        Scene5_Door[] doors = FindObjectsOfType<Scene5_Door>();
 
-        int[] rndL = Enumerable.Range(0, scenes.Length).OrderBy(n => rand.Next()).ToArray();
+        int[] doorsOrder = Enumerable.Range(0, doors.Length).OrderBy(n => rand.Next()).ToArray();
         int gameRoomCurrentNumber = 0;
-        for (int i2 = 0;i2 < scenes.Length;i2++)
+        for (int i2 = 0;i2 < doors.Length;i2++)
         {
 
-            foreach (var randomOrderIndex in rndL) {
-                var thisDoor = scenes[randomOrderIndex];
+            foreach (var randomOrderIndex in doorsOrder) {
+                var thisDoor = doors[randomOrderIndex];
                 if (thisDoor.isUsed) // дверь уже используется?
                 {
                     continue;
@@ -93,7 +93,7 @@ public class Scene5 : MonoBehaviour
                         thisDoor.transform.root.transform.position = new Vector2(zeroDoorPos + (gameRoomCurrentNumber) * prefabDoorSizeX, thisDoor.transform.root.position.y);
                         gameRoomCurrentNumber++;
                         //Дверь получает нужную вещь
-                        thisDoor.myWantedThing = list_Scene5_PodnosParams[doorsOrder[i2]];
+                        thisDoor.myWantedThing = list_Scene5_PodnosParams[thingsOrder[i2]];
 
                         break;
                     }
