@@ -33,7 +33,7 @@ public class SFX : MonoBehaviour
 		AudioClip	clip = SoundEffectsController.SelectSingle(_clipName);
 		// Each name loops at most once, and nothing is recorded when sound is off or the clip is
 		// missing.
-		foreach (TalkParams tr in list_loops )
+		foreach (LoopParams tr in list_loops )
 		{
 			if (tr.targetName == _clipName)
 			{
@@ -42,11 +42,11 @@ public class SFX : MonoBehaviour
 		}
 		if( StaticParams.isSound && clip )
 		{
-			TalkParams talk = new TalkParams();
-			talk.targetName = _clipName;
+			LoopParams loop = new LoopParams();
+			loop.targetName = _clipName;
 			SoundTrack track = SoundTrack.PlaySound( clip, _volume, 1, int.MaxValue, 0 );
-			talk.track      = track;
-			list_loops.Add (talk);
+			loop.track      = track;
+			list_loops.Add (loop);
 			track.destroy_action += soundDestroyEvent;
 			if (OnSFXStarted != null )
 			{
@@ -59,7 +59,7 @@ public class SFX : MonoBehaviour
 	public static void	StopLoop (string _clipName)
 	{
 		// Iterates a copy so the entry can be removed; only the first match is stopped.
-		foreach (TalkParams tr in list_loops.ToArray() )
+		foreach (LoopParams tr in list_loops.ToArray() )
 		{
 			if (tr.targetName == _clipName)
 			{
@@ -86,7 +86,7 @@ public class SFX : MonoBehaviour
 
     void OnDisable()
     {
-        foreach (TalkParams tr in list_loops.ToArray())
+        foreach (LoopParams tr in list_loops.ToArray())
         {
             if (tr.track)
             {
@@ -97,8 +97,8 @@ public class SFX : MonoBehaviour
         list_loops.Clear();
     }
 
-	static List<TalkParams> list_loops = new List<TalkParams>();
-	public class TalkParams
+	static List<LoopParams> list_loops = new List<LoopParams>();
+	public class LoopParams
 	{
 		public string targetName;
 		public SoundTrack track;
