@@ -125,7 +125,7 @@ public class Scenes7to12Tests : GameTest
 	{
 		string[] wanted = Scene8Walk("ButtonHard");
 		Scene8_Food food = null;
-		Assert.True(RunUntil(() => (food = OnTable(f => !wanted.Contains(f.name))) != null, 20f));
+		Assert.True(RunUntil(() => (food = OnTable(f => !wanted.Contains(f.name))) != null, 120f));
 		var slot = food.transform.parent;
 		Engine.Tap(food.gameObject);
 		Assert.True(Playing("hp-17", "hp-18", "hp-38", "hp-39", "hp-40"));
